@@ -1,0 +1,436 @@
+using Prisavia.Common.Surface;
+using Prisavia.His.Utilities;
+using Prisavia.Utilities;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+namespace WebView
+{
+    public class EntityFacadeProxy : Prisavia.Common.UI.FunctionProxy
+    {
+        //assembly guid
+        private const string AssemblyGuid = "ebe58669-a515-4c82-95c4-815a1bf84996";
+        //Type name
+        private const string FacadeName = "Prisavia.Common.Domain.EntityFacade";
+
+        /// <summary>
+        /// 添加科室信息
+        /// </summary>
+        /// <param name="hspDepartmentEntity"></param>
+        public void AddHspDeptEntity(HspDepartmentEntity hspDepartmentEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "AddHspDeptEntity";
+
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspDepartmentEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 添加角色信息
+        /// </summary>
+        /// <param name="hspRoleEntity"></param>
+        public void AddHspRoleEntity(HspRoleEntity hspRoleEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "AddHspRoleEntity";
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspRoleEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 添加职员信息
+        /// </summary>
+        /// <param name="hspStaffEntity"></param>
+        public void AddHspStaffEntity(HspStaffEntity hspStaffEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "AddHspStaffEntity";
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspStaffEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 添加权限信息
+        /// </summary>
+        /// <param name="hspPermResxEntity"></param>
+        public void AddHspPermEntity(HspPermResxEntity hspPermResxEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "AddHspPermEntity";
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspPermResxEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 添加角色权限
+        /// </summary>
+        /// <param name="rolePermEntity"></param>
+        public void AddRolePerm(RolePermEntity rolePermEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "AddRolePerm";
+            
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", rolePermEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 修改科室
+        /// </summary>
+        /// <param name="hspDepartmentEntity"></param>
+        public void UpdateHspDept(HspDepartmentEntity hspDepartmentEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "UpdateHspDept";
+
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspDepartmentEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 修改角色
+        /// </summary>
+        /// <param name="hspRoleEntity"></param>
+        public void UpdateHspRole(HspRoleEntity hspRoleEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "UpdateHspRole";
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspRoleEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 修改职员
+        /// </summary>
+        /// <param name="hspStaffEntity"></param>
+        public void UpdateHspStaff(HspStaffEntity hspStaffEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "UpdateHspStaff";
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspStaffEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 修改权限
+        /// </summary>
+        /// <param name="hspPermResxEntity"></param>
+        public void UpdateHspPerm(HspPermResxEntity hspPermResxEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "UpdateHspPerm";
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspPermResxEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 修改职员科室
+        /// </summary>
+        /// <param name="stfDeptEntity"></param>
+        public void UpdateStfDept(StaffDeptEntity stfDeptEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "UpdateStfDept";
+
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", stfDeptEntity);
+                cond.Parameters.Add(p1);
+            }
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 修改角色权限信息
+        /// </summary>
+        /// <param name="rolePermEntity"></param>
+        public void UpdateRolePerm(RolePermEntity rolePermEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "UpdateRolePerm";
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", rolePermEntity);
+                cond.Parameters.Add(p1);
+            }
+
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 删除科室
+        /// </summary>
+        /// <param name="hspDepartmentEntity"></param>
+        public void DelHspDept(HspDepartmentEntity hspDepartmentEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "DelHspDept";
+
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspDepartmentEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 删除角色
+        /// </summary>
+        /// <param name="hspRoleEntity"></param>
+        public void DelHspRole(HspRoleEntity hspRoleEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "DelHspRole";
+
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspRoleEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 删除职员
+        /// </summary>
+        /// <param name="hspStaffEntity"></param>
+        public void DelHspStaff(HspStaffEntity hspStaffEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "DelHspStaff";
+
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspStaffEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 删除权限信息
+        /// </summary>
+        /// <param name="_list"></param>
+        /// <param name="permId"></param>
+        public void DelHspPerm(List<HspPermResxEntity> _list, string permId)
+        {
+            base.BaseProxy.Execute(() => new Prisavia.Common.Domain.EntityFacade().DelHspPerm(_list, permId));
+        }
+
+        /// <summary>
+        /// 删除职员科室信息
+        /// </summary>
+        /// <param name="stfDeptEntity"></param>
+        public void DelStfDept(StaffDeptEntity stfDeptEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "DelStfDept";
+
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", stfDeptEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 根据科室ID删除
+        /// </summary>
+        /// <param name="deptId"></param>
+        /// <param name="hosCode"></param>
+        /// <param name="_list"></param>
+        public void DelStfDeptByDeptId(string deptId, string hosCode, List<StaffDeptEntity> _list)
+        {
+            base.BaseProxy.Execute(() => new Prisavia.Common.Domain.EntityFacade().DelStfDeptByDeptId(deptId, hosCode, _list));
+        }
+
+
+        /// <summary>
+        /// 获取上级科室id
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        public List<string> GetAdminDeptId(string id)
+        {
+            return base.BaseProxy.Execute<List<string>>(_ => new Prisavia.Common.Domain.EntityFacade().GetAdminDeptId(id));
+        }
+
+        /// <summary>
+        /// 删除职员角色信息
+        /// </summary>
+        /// <param name="stfRoleEntity"></param>
+        public void DelStfRole(StaffRoleEntity stfRoleEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "DelStfRole";
+
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", stfRoleEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 删除角色权限
+        /// </summary>
+        /// <param name="rolePermEntity"></param>
+        public void DelRolePerm(RolePermEntity rolePermEntity)
+        {
+            PluginCond cond = new PluginCond();
+            cond.Guid = AssemblyGuid;
+            cond.TypeName = FacadeName;
+            cond.MethodName = "DelRolePerm";
+
+            {
+                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", rolePermEntity);
+                cond.Parameters.Add(p1);
+            }
+
+            BaseFactory.Invoke(cond);
+        }
+
+        /// <summary>
+        /// 更新角色权限
+        /// </summary>
+        /// <param name="roleId"></param>
+        /// <param name="sysId"></param>
+        /// <param name="hosCode"></param>
+        /// <param name="_list"></param>
+        public void UpdateListRolePerm(string roleId, string sysId, string hosCode, List<RolePermEntity> _list)
+        {
+            base.BaseProxy.Execute(() => new Prisavia.Common.Domain.EntityFacade().UpdateListRolePerm(roleId, sysId, hosCode, _list));
+        }
+
+        /// <summary>
+        /// 更新人员权限
+        /// </summary>
+        /// <param name="staffId"></param>
+        /// <param name="sysId"></param>
+        /// <param name="hosCode"></param>
+        /// <param name="_list"></param>
+        public void UpdateListStaffPerm(string staffId, string sysId, string hosCode, List<StaffPermEntity> _list)
+        {
+            base.BaseProxy.Execute(() => new Prisavia.Common.Domain.EntityFacade().UpdateListStaffPerm(staffId, sysId, hosCode, _list));
+        }
+
+        /// <summary>
+        /// 维护医院信息
+        /// </summary>
+        /// <param name="_hosCode"></param>
+        public void UpdateUnits(HosCodeEntity _hosCode)
+        {
+            base.BaseProxy.UpdateList(new object[]
+			{
+				_hosCode
+			});
+        }
+
+        /// <summary>
+        /// 删除子系统  
+        /// </summary>
+        /// <param name="sys"></param>
+        public void DelSubsys(SubsystemEntity sys)
+        {
+            base.BaseProxy.Execute(() => new Prisavia.Common.Domain.EntityFacade().DelSubsys(sys));
+        }
+
+        /// <summary>
+        /// 添加子系统  
+        /// </summary>
+        /// <param name="sys"></param>
+        public void AddSubsys(SubsystemEntity sys)
+        {
+            base.BaseProxy.Execute(() => new Prisavia.Common.Domain.EntityFacade().AddSubsys(sys));
+        }
+
+        /// <summary>
+        /// 修改子系统  
+        /// </summary>
+        /// <param name="sys"></param>
+        public void UpdateSubsys(SubsystemEntity sys)
+        {
+            base.BaseProxy.Execute(() => new Prisavia.Common.Domain.EntityFacade().UpdateSubsys(sys));
+        }
+
+        /// <summary>
+        /// 批量操作实体
+        /// </summary>
+        /// <param name="enumerable"></param>
+        public void UpdateList(System.Collections.IEnumerable enumerable)
+        {
+            base.BaseProxy.UpdateList(enumerable);
+
+        }
+    }
+}

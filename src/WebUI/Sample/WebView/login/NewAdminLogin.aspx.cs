@@ -1,0 +1,270 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Data;
+using Prisavia.Utilities;
+using Prisavia.Common.UI;
+using Prisavia.Common.Domain;
+
+namespace WebView.login
+{
+    public partial class NewAdminLogin : WebViewPageBase
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                #region 如果sessionid中是单位编码的话
+                
+                if (Request["id"] != null)
+                {
+                    if (!string.IsNullOrEmpty(Request["id"]))
+                    {
+                        if (Request["id"] == "prisavia1234")
+                        {
+                            ddlHos.Enabled = true;
+                        }
+
+                        else
+                        {
+                            
+                            try
+                            {
+                                var hosCode = Request["id"].Jiema64();
+
+                                #region 修改原hiscode值
+                                hosCode = PageHelp.HosCodeChange(hosCode);
+                                #endregion
+                                var hcEntity = this.CallRemote(_ => new GeneralFacade().GetUnitsById(hosCode));
+                                if (hcEntity != null)
+                                {
+                                    if (!string.IsNullOrEmpty(hcEntity.Id))
+                                    {
+                                        CookieHelp.CookieLogin("{99533DB4-D449-4c48-9110-B7F9FDD0004D}AdminLogin",
+                                            new[] { "{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode" },
+                                            new[] { hcEntity.Id });
+                                    }
+                                    else
+                                    {
+                                        Response.Write("请设置单位编码！");
+                                        Response.End();
+                                        return;
+                                    }
+                                }
+                            }
+                            catch
+                            {
+                                Response.Write("请设置单位编码！");
+                                Response.End();
+                                return;
+                            }
+                        }
+                        
+                    }
+                    else
+                    {
+                        Response.Write("请设置单位编码！");
+                        Response.End();
+                        return;
+                    }
+                }
+                else
+                {
+                    if (string.IsNullOrEmpty(HosCode))
+                    {
+
+                        var cookieUser1 = CookieHelp.CookieLoad("{99533DB4-D449-4c48-9110-B7F9FDD0004D}AdminLogin", "{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode");
+                        if (string.IsNullOrEmpty(cookieUser1.KeyValues))
+                        {
+                            Response.Write("请设置单位编码！");
+                            Response.End();
+                            return;
+                        }
+                    }
+                }
+                
+                #endregion
+                SetFocus(UserCode);
+                BindData();
+                ddlHos.SelectedValue = CookieHelp.CookieLoad("{99533DB4-D449-4c48-9110-B7F9FDD0004D}AdminLogin", "{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode").KeyValues;
+                CheckBoxA1.Checked =Convert.ToBoolean(CookieHelp.CookieLoad("{99533DB4-D449-4c48-9110-B7F9FDD0004D}AdminLogin", "{BE048655-95AF-47bb-B725-2F4ECC9C5EB6}PasswordCheck").KeyValues);
+                CheckBoxA2.Checked =Convert.ToBoolean(CookieHelp.CookieLoad("{99533DB4-D449-4c48-9110-B7F9FDD0004D}AdminLogin", "{9AE37013-9573-44e6-A211-76F5100D91DE}FingerCheck").KeyValues);
+            }
+        }
+
+        protected override void PageBase_Load(object sender, EventArgs e)
+        {
+        }
+
+        public void BindData()
+        {
+            DataTable dt = GeneralFacadeProxy.GetAllHosCode();
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                ListItem item = new ListItem();
+                item.Value = dt.Rows[i][0].ToString();
+                item.Text = dt.Rows[i][1].ToString();
+                if (!ddlHos.Items.Contains(item))
+                {
+                    ddlHos.Items.Add(item);
+                }
+            }
+            ddlHos.DataBind();
+
+            var list = this.CallRemote(_ => new GeneralFacade().GetSubsysInfo(null, null, "ERP", 1));
+            foreach (var subsysEntity in list)
+            {
+                ListItem item = new ListItem();
+                subsysEntity.SubsysCode = subsysEntity.Id + ";" + subsysEntity.SubsysCode;
+                item.Value = subsysEntity.SubsysCode;
+                item.Text = subsysEntity.SubsysName;
+                if (!ddlSystem.Items.Contains(item))
+                    ddlSystem.Items.Add(item);
+            }
+            ddlSystem.DataBind();
+        }
+
+        protected void btnClose_Click(object sender, EventArgs e)
+        {
+            PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "window.close();");
+        }
+
+        protected void UserCode_TextChanged(object sender, EventArgs e)
+        {
+            ddlRole.Items.Clear();
+            ddlDept.Items.Clear();
+            DataTable dt = GeneralFacadeProxy.GetStaffNameByCode(UserCode.Text.Trim(), ddlHos.SelectedItem.Value);
+            if (dt.Rows.Count != 0)
+            {
+                UserName.Text = dt.Rows[0][0].ToString();
+                DataTable dt2 = GeneralFacadeProxy.GetStfDeptsByCode(UserCode.Text.Trim(), ddlHos.SelectedValue);
+                for (int i = 0; i < dt2.Rows.Count; i++)
+                {
+                    ListItem item = new ListItem();
+                    item.Value = dt2.Rows[i]["Id"].ToString() + ";" + dt2.Rows[i]["Code"].ToString();
+                    item.Text = dt2.Rows[i]["Name"].ToString();
+                    ddlDept.Items.Add(item);
+                }
+                ddlDept.DataBind();
+                DataTable dt3 = GeneralFacadeProxy.GetStfRoleByCode(UserCode.Text.Trim(), ddlHos.SelectedValue);
+                for (int i = 0; i < dt3.Rows.Count; i++)
+                {
+                    ListItem item = new ListItem();
+                    item.Value = dt3.Rows[i]["Id"].ToString() + ";" + dt3.Rows[i]["Code"].ToString();
+                    item.Text = dt3.Rows[i]["Name"].ToString();
+                    ddlRole.Items.Add(item);
+                }
+                ddlRole.DataBind();
+            }
+            else
+                UserName.Text = "";
+            PassWord.Focus();
+        }
+
+        protected void btnEnter_Click(object sender, EventArgs e)
+        {
+            if (ddlDept.Text != "" && ddlRole.Text != "")
+            {
+                bool isErp = (System.Configuration.ConfigurationManager.AppSettings["IsErp"] == "true");
+                bool staffPerm = (System.Configuration.ConfigurationManager.AppSettings["IsStaffPerm"] == "true");
+                var staff = PermissionFacadeProxy.CheckPsw(LogOnType, UserCode.Text.Trim(), PassWord.Text.Trim(), ddlHos.SelectedValue, isErp);
+                if (staff != null)
+                {
+                    DataTable stfDepts = GeneralFacadeProxy.GetStfDeptsByCode(UserCode.Text.Trim(), ddlHos.SelectedValue);
+                    DataTable stfRoles = GeneralFacadeProxy.GetStfRoleByCode(UserCode.Text.Trim(), ddlHos.SelectedValue);
+                    if (!ContainsOption(stfDepts, ddlDept.SelectedItem.Value) || !ContainsOption(stfRoles, ddlRole.SelectedItem.Value))
+                    {
+                        PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "alert('部门或角色无效，请重新选择！');");
+                        return;
+                    }
+                    Session["{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode"] = ddlHos.SelectedValue;
+                    Session["{128B077E-AF32-4547-81E3-884768CFF37C}StaffId"] = staff.Id;
+                    Session["{31F2E757-9763-4bce-9F2E-449368963D4D}StaffName"] = staff.Name;
+                    Session["{0542A8C9-BE0A-4bf5-BBD3-F4C3BA1D0E3C}StaffCode"] = staff.Code;
+                    Session["{E869F41B-2018-4cc8-BFF4-F2F1A3714E11}StaffEntity"] = staff;
+                    Session["{E2F32EFF-B83D-47e8-B787-44E80EF65A53}DeptName"] = ddlDept.SelectedItem.Text;
+                    Session["{E8073BDD-24AB-486d-BA49-7F62D5ED6529}DeptId"] = ddlDept.SelectedItem.Value.Split(';')[0];
+                    Session["{EF24AABB-7703-4ae9-93B8-F9F72D34250B}DeptCode"] = ddlDept.SelectedItem.Value.Split(';')[1];
+                    Session["{C4D50C37-939B-4118-929F-1EBE82F2FE79}RoleName"] = ddlRole.SelectedItem.Text;
+                    Session["{ACC90405-88B9-4b08-A2B6-CF575344CB50}RoleId"] = ddlRole.SelectedItem.Value.Split(';')[0];
+                    Session["{E0E96DB8-536E-405e-AB68-A5610B74F47C}RoleCode"] = ddlRole.SelectedItem.Value.Split(';')[1];
+                    Session["{B1424016-F755-4223-9388-2C7FE92172CE}IsAdmin"] = staff.State.ToString();
+                    Session["{EF4702EC-2F15-4E47-B9B6-8D3A60D06194}SubsystemId"] = ddlSystem.SelectedItem.Value.Split(';')[0];
+                    Session["{6E467686-7E77-4F0E-9D9D-3029F1042F63}SubsystemCode"] = ddlSystem.SelectedItem.Value.Split(';')[1];
+                    Session["{B0841F1D-CFF8-4026-86CD-6CA37C2D445C}SubsystemName"] = ddlSystem.SelectedItem.Text;
+
+                    DataTable dtDept = new DataTable();
+                    if (!staffPerm)
+                    {
+                        dtDept = PermissionFacadeProxy.GetRolePerms(PermissionType, RoleId, HosCode);
+                    }
+                    else
+                    {
+                        dtDept = PermissionFacadeProxy.GetStaffPerms(PermissionType,StaffId, HosCode);
+                        if (dtDept.Rows.Count == 0)
+                        {
+                            dtDept.Clear();
+                            dtDept = PermissionFacadeProxy.GetRolePerms(PermissionType, RoleId, HosCode);
+                        }
+                    }
+                    DataTable dt = PermissionFacadeProxy.GetAllPerms(PermissionType, HosCode);
+                    int countAllDept = dt.Rows.Count;
+                    int countUserDept = dtDept.Rows.Count;
+                    List<string> allPerm = new List<string>();
+                    for (int i = 0; i < countAllDept; i++)
+                    {
+                        string fullName = dt.Rows[i]["Code"].ToString();
+                        if (fullName != "")
+                            allPerm.Add(fullName);
+                    }
+                    List<string> userPerm = new List<string>();
+                    for (int i = 0; i < countUserDept; i++)
+                    {
+                        string fullName = dtDept.Rows[i]["Code"].ToString();
+                        if (fullName != "")
+                            userPerm.Add(fullName);
+                    }
+                    Session["{88333215-E188-4a7d-B587-4803726562E8}AllPerm"] = allPerm;
+                    Session["{F9F330FB-D096-43d1-8E8E-65285C39AB56}UserPerm"] = userPerm;
+                    CookieHelp.CookieLogin("{99533DB4-D449-4c48-9110-B7F9FDD0004D}AdminLogin",
+                    new[] { "{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode", "{BE048655-95AF-47bb-B725-2F4ECC9C5EB6}PasswordCheck", "{9AE37013-9573-44e6-A211-76F5100D91DE}FingerCheck" },
+                    new[] { ddlHos.SelectedValue, CheckBoxA1.Checked.ToString(), CheckBoxA2.Checked.ToString() });
+
+                    Response.Redirect("../../Index.aspx?" + "roleId".Bianma64() + "=" + RoleId.Bianma64());
+                    
+                }
+                else
+                {
+                    PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "alert('密码错误，请重新输入');");
+                    PassWord.Focus();
+                }
+            }
+            else
+            {
+                PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "alert('部门或角色不能为空！');");
+            }
+        }
+
+        private static bool ContainsOption(DataTable dt, string value)
+        {
+            if (dt == null || value == null)
+                return false;
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                if (dt.Rows[i]["Id"].ToString() + ";" + dt.Rows[i]["Code"].ToString() == value)
+                    return true;
+            }
+            return false;
+        }
+
+        protected void ddlHos_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            UserCode.Text = "";
+            UserName.Text = "";
+            ddlDept.Items.Clear();
+            ddlRole.Items.Clear();
+        }
+    }
+}

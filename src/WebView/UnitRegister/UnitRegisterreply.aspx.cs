@@ -1,0 +1,144 @@
+using System;
+using System.Collections;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Collections.Generic;
+using System.Net;
+using Prisavia.Common.UI;
+using Prisavia.Common.Domain;
+using Prisavia.Utilities;
+using System.Net.Mail;
+
+namespace WebView
+{
+    public partial class UnitRegisterreply : PageBase
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                txtPort.Text = "25";
+                if (!IsPostBack)
+                {
+                    this.BindData(this.GetRequestQueryString("Id"));
+                }
+            }
+        }
+
+        private  void BindData(string id)
+        {
+            UnitRegisterEntity UnitRegister = this.CallRemote(_ => new MenuDisFacade().GetRegister(id));
+            if (UnitRegister != null)
+            {
+                this.txtRecevieEmail.Text = UnitRegister.EMail;
+            }
+        }
+
+        #region 发送按钮事件
+        protected void btnSend_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                string email = "";
+                if (!string.IsNullOrEmpty(txtSendEmail.Text.Trim()))
+                {
+                    email = txtSendEmail.Text.Trim().Split('@')[0];
+                }
+                SmtpClient smtpclient = new SmtpClient();     // 创建 SmtpClient 对象
+                smtpclient.DeliveryMethod = SmtpDeliveryMethod.Network;
+                smtpclient.Host = ddlServerUrl.SelectedItem.Text.Trim();  // 指定 smtp 服务器
+                if (!string.IsNullOrEmpty(txtPort.Text.Trim()))
+                    smtpclient.Port = Convert.ToInt32(txtPort.Text.Trim());    //指定 smtp 服务器端口
+                smtpclient.Credentials = new NetworkCredential(email, txtPwd.Text.Trim());  // 授信任   smpt 用户名与密码   
+                if (ddlServerUrl.SelectedItem.Text.Trim().Equals("smtp.gmail.com"))
+                    smtpclient.EnableSsl = true;
+
+                MailMessage mailMessage = new MailMessage();   //创建一个邮件对象
+                mailMessage.IsBodyHtml = true;
+                mailMessage.Priority = MailPriority.High;
+                MailAddress mailform = null;
+                if (!string.IsNullOrEmpty(txtSendName.Text.Trim()))
+                    mailform = new MailAddress(txtSendEmail.Text.Trim(), txtSendName.Text.Trim());
+                else
+                    mailform = new MailAddress(txtSendEmail.Text.Trim());
+                mailMessage.From = mailform;
+
+                mailMessage.To.Add(txtRecevieEmail.Text.Trim());//接收邮件人   
+
+                if (!string.IsNullOrEmpty(txtCopyTo.Text.Trim()))
+                {
+                    if (txtCopyTo.Text.Trim().IndexOf('；') > -1)
+                    {
+                        txtCopyTo.Text = txtCopyTo.Text.Replace("；", ";");
+                    }
+                    string[] Strto = txtCopyTo.Text.Trim().Split(';');
+                    foreach (string str in Strto)
+                    {
+                        string strSendto = str;
+                        if (strSendto.Trim() == "")
+                            continue;
+                        MailAddress copyto = new MailAddress(strSendto);
+                        mailMessage.CC.Add(copyto);
+                    }
+                }
+
+                mailMessage.Subject = txtEmailTitle.Text.Trim();  //邮件的主题   
+                mailMessage.SubjectEncoding = System.Text.Encoding.UTF8;      //解决邮件主题带有中文出现乱码的问题
+                mailMessage.Body = txtContent.Text.Trim();
+                mailMessage.BodyEncoding = System.Text.Encoding.UTF8;          
+                smtpclient.Send(mailMessage);        //发送邮件
+
+                PageHelp.ShowMessage(this, PageHelp.MessageControlType.Alert, "邮件发送成功！");
+
+                RegEmailInfoEntity email1 = new RegEmailInfoEntity();
+                email1.UnitRegisterId = this.GetRequestQueryString("Id");
+                email1.Title = this.txtEmailTitle.Text.Trim();
+                email1.Content = this.txtContent.Text.Trim();
+                email1.SenderEmail = this.txtSendEmail.Text.Trim();
+                email1.CopyTo = this.txtCopyTo.Text.Trim();
+                email1.SendTime= GeneralMethod.CurrentSysDateTime;
+                email1.StaffId = this.StaffId;
+                email1.StaffName = this.StaffName;
+                email1.HosCode = this.HosCode;
+                email1.ServerUrl = this.ddlServerUrl.SelectedItem.Text.Trim();
+
+                //修改回复状态
+                UnitRegisterEntity reg = new UnitRegisterEntity();
+                reg.Id = this.GetRequestQueryString("Id");
+                reg.ReplyState = "2";
+                ArrayList entityList = new ArrayList();
+                entityList.AddRange( new object[] {email1});
+                entityList.AddRange( new object[] { reg });
+                this.BaseProxy.UpdateList(entityList);
+
+                this.txtSendEmail.Text = "";
+                this.txtPwd.Text = "";
+                this.txtEmailTitle.Text = "";
+                this.txtCopyTo.Text = "";
+                this.txtContent.Text = "";
+                this.txtSendName.Text = "";
+            }
+            catch (Exception)         //发送邮件失败
+            {
+                PageHelp.ShowMessage(this, PageHelp.MessageControlType.Alert, "邮件发送失败！请查看当前SMTP服务器是否选择正确或发件人邮箱密码是否输入正确");
+            }
+        }
+        #endregion
+
+        protected void ddlServerUrl_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (this.ddlServerUrl.SelectedItem.Text.Trim() == "smtp.gmail.com")
+            {
+                this.txtPort.Text = "587";
+            }
+            else
+            {
+                this.txtPort.Text = "25";
+            }
+        }
+    }
+}

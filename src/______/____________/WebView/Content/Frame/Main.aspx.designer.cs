@@ -1,0 +1,7 @@
+namespace WebView.Content.Frame
+{
+    public partial class Main
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+    }
+}
