@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using Prisavia.Utilities;
-using Prisavia.Utilities.Resources;
 
 namespace WebView
 {

@@ -6,10 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using Prisavia.Config;
 using Prisavia.Common.UI;
-using Prisavia.Common.Plugin;
-using Prisavia.Common.Utils;
 using Prisavia.Common.Surface;
 
 

@@ -424,6 +424,35 @@ namespace WebView
         }
 
         /// <summary>
+        /// 获取本单位及关联单位
+        /// </summary>
+        /// <param name="hosCode"></param>
+        /// <returns></returns>
+        public List<HosCodeEntity> GetRelateHos(string hosCode)
+        {
+            return base.BaseProxy.Execute<List<HosCodeEntity>>(_ => new Prisavia.Common.Domain.EntityFacade().GetRelateHos(hosCode));
+        }
+
+        /// <summary>
+        /// 获取单位的子系统
+        /// </summary>
+        /// <param name="hosCode"></param>
+        /// <returns></returns>
+        public List<SubsystemEntity> GetSubInfo(string hosCode)
+        {
+            return base.BaseProxy.Execute<List<SubsystemEntity>>(_ => new Prisavia.Common.Domain.EntityFacade().GetSubInfo(hosCode));
+        }
+
+        /// <summary>
+        /// 获取系统配置
+        /// </summary>
+        /// <returns></returns>
+        public List<SysConfigEntity> GetSysConfig()
+        {
+            return base.BaseProxy.Execute<List<SysConfigEntity>>(_ => new Prisavia.Common.Domain.EntityFacade().GetSysConfig(null));
+        }
+
+        /// <summary>
         /// 批量操作实体
         /// </summary>
         /// <param name="enumerable"></param>

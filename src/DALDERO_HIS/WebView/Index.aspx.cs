@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Prisavia.Common.UI;
 using Prisavia.Common.Domain;
-using Prisavia.Common.Framework;
 using System.Text.RegularExpressions;
 using Prisavia.Utilities;
 using Prisavia.Common.Surface;

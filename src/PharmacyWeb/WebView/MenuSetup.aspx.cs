@@ -1,6 +1,5 @@
 using Prisavia.Common.Domain;
 using Prisavia.Common.UI;
-using Prisavia.Common.UI.Web;
 using Prisavia.His.Utilities;
 using Prisavia.Utilities;
 using System;

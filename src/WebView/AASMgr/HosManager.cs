@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using System.Data.SqlClient;
 using Prisavia.Utilities;
-using Prisavia.Utilities.Resources;
 using Prisavia.Common.UI;
 using Prisavia.Common.Domain;
 

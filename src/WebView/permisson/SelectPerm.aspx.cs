@@ -8,14 +8,8 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using Prisavia.Utilities;
 using Prisavia.Common.UI;
-using Prisavia.Common.UI.GridView;
-using Prisavia.His.BaseData;
-using Prisavia.Common.Nhibernate;
 using Prisavia.Common.Domain;
 using Prisavia.His.Utilities;
-using Prisavia.His.BaseDataProxy;
-using Prisavia.Common.Utils;
-using Prisavia.His.EMRDocument;
 
 namespace WebView.permisson
 {

@@ -14,9 +14,7 @@ using System.Linq.Expressions;
 using Prisavia.Ormapping;
 using System.Collections.Generic;
 using Prisavia.His.Utilities;
-using Prisavia.Common.Exceptions;
 using Prisavia.Utilities;
-using Prisavia.Common.Exceptions.Server;
 
 namespace  WebView
 {

@@ -5,7 +5,6 @@ using Prisavia.Common.Domain;
 using System.Data;
 using System.Web.UI.WebControls;
 using Prisavia.Utilities;
-using Prisavia.HosCode.Domain;
 using Prisavia.His.Utilities;
 
 namespace WebView.Content.Frame

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using Prisavia.Common.UI;
-using Prisavia.Itf.Common;
 using Prisavia.Utilities;
 using Prisavia.Common.Domain;
 using Prisavia.His.Utilities;

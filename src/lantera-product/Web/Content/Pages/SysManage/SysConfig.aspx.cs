@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Prisavia.Common.UI;
-using Prisavia.RIO.Extension;
 using Prisavia.Utilities;
 using System.Web.Services;
 

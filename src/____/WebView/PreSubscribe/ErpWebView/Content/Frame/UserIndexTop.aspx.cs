@@ -4,7 +4,6 @@ using Prisavia.Utilities;
 using Prisavia.Common.Domain;
 using System.Linq.Expressions;
 using Prisavia.Common.UI;
-using Prisavia.His.Domain;
 
 namespace ErpWebView.Content.Frame
 {

@@ -1,0 +1,27 @@
+-- Seed: the super-admin unit, staff admin / 123 (State 101) in one department and one role,
+-- the ERP subsystem, the menus of every management page and the admin role's permissions on them.
+insert into "HosCode" ("Id", "HosName", "Province", "City", "BusinessNature", "State") values ('5282000001', '示例医院', '北京', '北京', 1, '1');
+insert into "Department" ("Id", "Code", "Name", "HosCode", "ParentId", "DeptType", "OrderNum", "State", "PYCode", "WBCode") values ('1', '001', '信息科', '5282000001', '0', '1', 1, 1, 'XXK', 'WTT');
+insert into "Role" ("Id", "Code", "Name", "HosCode", "Remark") values ('1', 'admin', '超级管理员', '5282000001', '');
+insert into "Staff" ("Id", "Code", "Name", "Psw", "HosCode", "State", "Sex", "OrderNum", "IsHosAdmin") values ('1', 'admin', '管理员', 'a665a45920422f9d417e4867efdc4fb8a04a1f3fff1fa07e998e86f7f7a27ae3', '5282000001', 101, 1, 1, 1);
+insert into "StaffDept" ("Id", "StaffId", "DeptId") values ('1', '1', '1');
+insert into "StaffRole" ("Id", "StaffId", "RoleId", "DeptId") values ('1', '1', '1', '1');
+insert into "Subsystem" ("Id", "SubsysCode", "SubsysName", "SubsysType", "Port", "RelativeFloder", "SubsysDetail", "IsInstallDomain", "State") values ('1', 'ERP', '系统管理', 'ERP', 80, 'UserIndexTop_files/main_title.gif', '系统管理子系统', 0, 1);
+insert into "RoleSubsys" ("Id", "HosCodeId", "SubsysId") values ('1', '5282000001', '1');
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('100', '', '系统管理', '0', '1', '5282000001', '系统管理', '否', '否', 0, 0, 1);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('101', 'Units/UnitsManager.aspx', '单位管理', '100', '1', '5282000001', '单位管理', '否', '否', 0, 0, 1);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('102', 'AASMgr/HosManager.aspx', '医院关系', '100', '1', '5282000001', '医院关系', '否', '否', 0, 0, 2);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('103', 'subsys/SubsysManager.aspx', '子系统管理', '100', '1', '5282000001', '子系统管理', '否', '否', 0, 0, 3);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('104', 'SubSysDis.aspx', '单位子系统', '100', '1', '5282000001', '单位子系统', '否', '否', 0, 0, 4);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('105', 'Content/Pages/SysManage/SysConfig.aspx', '系统设置', '100', '1', '5282000001', '系统设置', '否', '否', 0, 0, 5);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('106', 'department/AddDept.aspx', '科室管理', '100', '1', '5282000001', '科室管理', '否', '否', 0, 0, 6);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('107', 'Manager.aspx', '人员管理', '100', '1', '5282000001', '人员管理', '否', '否', 0, 0, 7);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('108', 'staff/PwdEdit.aspx', '修改密码', '100', '1', '5282000001', '修改密码', '否', '否', 0, 0, 8);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('109', 'SubSystem/StaffDept.aspx', '人员科室', '100', '1', '5282000001', '人员科室', '否', '否', 0, 0, 9);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('110', 'role/Role.aspx', '角色管理', '100', '1', '5282000001', '角色管理', '否', '否', 0, 0, 10);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('111', 'staffrole/StaffRole.aspx', '人员角色', '100', '1', '5282000001', '人员角色', '否', '否', 0, 0, 11);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('112', 'login/MenuManager.aspx', '菜单管理', '100', '1', '5282000001', '菜单管理', '否', '否', 0, 0, 12);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('113', 'permisson/SelectPerm.aspx', '角色权限', '100', '1', '5282000001', '角色权限', '否', '否', 0, 0, 13);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('114', 'UnitRegister/UnitRegisterManage.aspx', '单位注册审核', '100', '1', '5282000001', '单位注册审核', '否', '否', 0, 0, 14);
+insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('115', 'login/DllVersion.aspx', '版本信息', '100', '1', '5282000001', '版本信息', '否', '否', 0, 0, 15);
+insert into "RolePerm" ("Id", "RoleId", "PermId", "SubsysId", "HosCode") select "Id", '1', "Id", '1', '5282000001' from "PermResx";
