@@ -48,7 +48,7 @@ namespace WebView.Tests
             client.Get("login/AdminLogin.aspx?id=" + UnitId);
             var again = client.Get("login/AdminLogin.aspx");
             Assert.DoesNotContain("请设置单位编码！", again.Html);
-            Assert.Equal("5282000001", again.Options("ddlHos").Single().Key);
+            Assert.Equal("5282000001", again.Fields()[again.Name("ddlHos")]);
         }
 
         [Fact]

@@ -79,7 +79,7 @@ namespace WebView.Tests
         /// <summary>The form name of the control whose id ends with the given id.</summary>
         public string Name(string id)
         {
-            if (id.StartsWith("__"))
+            if (id.StartsWith("__") || id.Contains("$"))
                 return id;
             foreach (Match m in Regex.Matches(Html, "<(input|select|textarea)[^>]*>"))
             {
@@ -113,7 +113,8 @@ namespace WebView.Tests
             {
                 string name = Attr(m.Groups[1].Value, "name");
                 var options = Regex.Matches(m.Groups[2].Value, "<option[^>]*>").Cast<Match>().Select(o => o.Value).ToList();
-                var chosen = options.FirstOrDefault(o => o.Contains("selected=\"selected\"")) ?? options.FirstOrDefault();
+                var chosen = options.FirstOrDefault(o => o.Contains("selected=\"selected\""))
+                    ?? (m.Groups[1].Value.Contains("size=") ? null : options.FirstOrDefault());
                 if (name != null && chosen != null && !m.Groups[1].Value.Contains("multiple"))
                     fields[name] = Attr(chosen, "value");
             }
@@ -127,6 +128,20 @@ namespace WebView.Tests
         {
             var m = Regex.Match(Html, "<(\\w+)[^>]*id=\"(?:[^\"]*_)?" + Regex.Escape(id) + "\"[^>]*>(.*?)</\\1>", RegexOptions.Singleline);
             return HttpUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "<[^>]+>", " ")).Trim();
+        }
+
+        /// <summary>The control a grid row's link posts back: the row holding the text, the link with the label.</summary>
+        public string RowLink(string rowText, string linkText)
+        {
+            foreach (Match row in Regex.Matches(Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
+            {
+                if (!row.Value.Contains(rowText))
+                    continue;
+                var link = Regex.Match(row.Value, "__doPostBack\\((?:&#39;|')([^&']+)(?:&#39;|')[^>]*>" + Regex.Escape(linkText) + "</a>");
+                if (link.Success)
+                    return link.Groups[1].Value;
+            }
+            throw new ArgumentException("No link " + linkText + " in a row with " + rowText);
         }
 
         /// <summary>The options of a list: value and text.</summary>

@@ -112,6 +112,30 @@ namespace Prisavia.Common.Domain
             Mapper.UpdateList(list);
         }
 
+        /// <summary>How many menus the subsystem has.</summary>
+        public int GetPermListBySysId(string subsysId)
+        {
+            return System.Convert.ToInt32(Db.Scalar("select count(*) from \"PermResx\" where \"SubsysId\" = @p0", subsysId));
+        }
+
+        /// <summary>Subsystems of units by unit id, unit name (part), subsystem id and subsystem name (part); an empty filter is off.</summary>
+        public DataTable GetRoleSubInfo(Dictionary<string, string> filter)
+        {
+            var args = new List<object>();
+            string where = GeneralFacade.Filter(args, "r.\"HosCodeId\"", filter["HosCodeId"], "h.\"HosName\" like '%' || @ || '%'",
+                filter["HosName"], "r.\"SubsysId\"", filter["SubsysId"], "s.\"SubsysName\" like '%' || @ || '%'", filter["SubsysNm"]);
+            return Db.Query("select r.\"Id\", r.\"HosCodeId\", h.\"HosName\", r.\"SubsysId\", s.\"SubsysName\" from \"RoleSubsys\" r " +
+                "join \"HosCode\" h on h.\"Id\" = r.\"HosCodeId\" join \"Subsystem\" s on s.\"Id\" = r.\"SubsysId\" where true" + where +
+                " order by r.\"HosCodeId\", s.\"SubsysCode\"", args.ToArray());
+        }
+
+        /// <summary>Replaces the subsystems of a unit by the list.</summary>
+        public void UpdateRoleSub(List<RoleSubsysEntity> list, string hosCode)
+        {
+            Db.Execute("delete from \"RoleSubsys\" where \"HosCodeId\" = @p0", hosCode);
+            Mapper.UpdateList(list);
+        }
+
         /// <summary>Every staff of the unit but those in the rejected state.</summary>
         public DataTable GetAllStaffs(int rejectState, string type, string hosCode)
         {
