@@ -92,8 +92,11 @@ case "${1:-}" in
     build
     stop_site; start_db fresh; start_site
     set +e
-    mono "$HOME/.nuget/packages/xunit.runner.console/$XUNIT_VERSION/tools/net48/xunit.console.exe" \
-      "$ROOT/tests/bin/WebView.Tests.dll" -parallel none | tee "$RUN/xunit.log"
+    # the runner runs the tests in its own process, with the tests' config (the facades' connection string)
+    mkdir -p "$RUN/xunit"
+    cp "$HOME/.nuget/packages/xunit.runner.console/$XUNIT_VERSION/tools/net48/"* "$RUN/xunit/"
+    cp "$ROOT/tests/bin/WebView.Tests.dll.config" "$RUN/xunit/xunit.console.exe.config"
+    mono "$RUN/xunit/xunit.console.exe" "$ROOT/tests/bin/WebView.Tests.dll" -parallel none -noappdomain | tee "$RUN/xunit.log"
     rc=${PIPESTATUS[0]}
     sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/echo "tests: $((\1-\2-\3-\4)) passed, $((\2+\3)) failed, \4 skipped"/p' "$RUN/xunit.log" | bash
     set -e

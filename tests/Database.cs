@@ -6,6 +6,10 @@ namespace WebView.Tests
     /// <summary>The site's database, for asserting on rows.</summary>
     public static class Database
     {
+        /// <summary>The checkout: two folders above the test assembly's folder.</summary>
+        public static readonly string Root = System.IO.Path.GetFullPath(System.IO.Path.Combine(
+            System.IO.Path.GetDirectoryName(new System.Uri(typeof(Database).Assembly.CodeBase).LocalPath), "..", ".."));
+
         public const string ConnectionString = "Host=127.0.0.1;Port=54329;Database=webview;Username=postgres";
 
         public static object Scalar(string sql, params object[] args)

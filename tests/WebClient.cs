@@ -41,6 +41,24 @@ namespace WebView.Tests
             return Read(_http.PostAsync(page.Action, content).Result);
         }
 
+        /// <summary>Posts the page's form as multipart, with a file in the named file input.</summary>
+        public Page PostFile(Page page, string fileInput, string fileName, byte[] file, string button)
+        {
+            var content = new MultipartFormDataContent();
+            foreach (var field in page.Fields())
+                content.Add(new StringContent(field.Value ?? ""), field.Key);
+            content.Add(new StringContent(page.ButtonValue(button)), page.Name(button));
+            foreach (Match input in Regex.Matches(page.Html, "<input type=\"file\" name=\"([^\"]+)\""))
+            {
+                bool chosen = input.Groups[1].Value == fileInput;
+                var part = new ByteArrayContent(chosen ? file : new byte[0]);
+                part.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data")
+                    { Name = "\"" + input.Groups[1].Value + "\"", FileName = "\"" + (chosen ? fileName : "") + "\"" };
+                content.Add(part);
+            }
+            return Read(_http.PostAsync(page.Action, content).Result);
+        }
+
         private static Page Read(HttpResponseMessage response)
         {
             return new Page(response.RequestMessage.RequestUri, (int)response.StatusCode,

@@ -149,7 +149,7 @@ namespace WebView
 
                 HspStaffEntity vRemoteEntity = new HspStaffEntity();;
                 vRemoteEntity.Id = id;
-                vRemoteEntity.HitTestClip.ProcessMode = ProcessMode.Destroy;
+                vRemoteEntity.HitTestClip.ProcessMode = ProcessMode.Delete;
 
                 BaseProxy.UpdateList(new object[] { vRemoteEntity });
                 PageHelp.ShowMessage(this, PageHelp.MessageControlType.Hrefresh, "删除成功！");

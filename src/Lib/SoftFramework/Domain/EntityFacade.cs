@@ -45,11 +45,11 @@ namespace Prisavia.Common.Domain
             Mapper.UpdateList(list);
         }
 
-        /// <summary>Replaces the staff of a department by the list (rows of the unit's staff only).</summary>
+        /// <summary>Replaces the staff of a department by the list (rows of the unit's staff only; super admins' rows are kept).</summary>
         public void DelStfDeptByDeptId(string deptId, string hosCode, List<StaffDeptEntity> list)
         {
             Db.Execute("delete from \"StaffDept\" where \"DeptId\" = @p0 and \"StaffId\" in " +
-                "(select \"Id\" from \"Staff\" where \"HosCode\" = @p1)", deptId, hosCode);
+                "(select \"Id\" from \"Staff\" where \"HosCode\" = @p1 and coalesce(\"State\", 0) <> 101)", deptId, hosCode);
             Mapper.UpdateList(list);
         }
 
@@ -110,6 +110,20 @@ namespace Prisavia.Common.Domain
         {
             Db.Execute("delete from \"HosRelate\" where \"MainHosId\" = @p0", mainHosId);
             Mapper.UpdateList(list);
+        }
+
+        /// <summary>The department rows of a staff (in a department, when one is given).</summary>
+        public List<StaffDeptEntity> GetStaffDept(string staffId, string deptId)
+        {
+            var args = new List<object>();
+            return Mapper.Select<StaffDeptEntity>("true" + GeneralFacade.Filter(args, "\"StaffId\"", staffId, "\"DeptId\"", deptId), args.ToArray());
+        }
+
+        /// <summary>The role rows of a staff (in a role, when one is given).</summary>
+        public List<StaffRoleEntity> GetStaffRole(string staffId, string roleId)
+        {
+            var args = new List<object>();
+            return Mapper.Select<StaffRoleEntity>("true" + GeneralFacade.Filter(args, "\"StaffId\"", staffId, "\"RoleId\"", roleId), args.ToArray());
         }
 
         /// <summary>How many menus the subsystem has.</summary>

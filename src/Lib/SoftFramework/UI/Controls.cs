@@ -22,12 +22,6 @@ namespace Prisavia.Common.UI
     public class CustomCalendarA : TextBox
     {
         public string Value { get { return Text; } set { Text = value; } }
-
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
-        {
-            writer.AddAttribute("type", "date");
-            base.AddAttributesToRender(writer);
-        }
     }
 
     /// <summary>A rich text box; Value is its text.</summary>
@@ -46,6 +40,9 @@ namespace Prisavia.Common.UI
     {
         public MultiUpFileA() : base(HtmlTextWriterTag.Div) { }
 
+        /// <summary>The text shown before the inputs.</summary>
+        public string FileTabText { get; set; }
+
         protected override void OnPreRender(System.EventArgs e)
         {
             base.OnPreRender(e);
@@ -55,6 +52,7 @@ namespace Prisavia.Common.UI
 
         protected override void RenderContents(HtmlTextWriter writer)
         {
+            writer.WriteEncodedText(FileTabText ?? "");
             for (int i = 0; i < 2; i++)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Type, "file");

@@ -84,5 +84,92 @@ namespace Prisavia.Common.UI
                 "left join \"PermResx\" f on f.\"Id\" = p.\"Parent\" left join \"Subsystem\" s on s.\"Id\" = p.\"SubsysId\" where true" +
                 where + " order by p.\"SubsysId\", p.\"SortNO\", p.\"Id\"", args.ToArray()));
         }
+    
+        private DataTable Query(string sql, params object[] args)
+        {
+            return BaseProxy.Execute(_ => Db.Query(sql, args));
+        }
+
+        /// <summary>
+        /// Staff of a unit by code and name (parts of them) and entry / leaving date ranges (DateTime.MinValue = open);
+        /// SState is the staff's state.
+        /// </summary>
+        public DataTable GetStaff(Dictionary<string, object> parm)
+        {
+            var args = new List<object>();
+            System.Func<string, object> date = key => (System.DateTime)parm[key] == System.DateTime.MinValue ? null : parm[key];
+            string where = GeneralFacade.Filter(args, "\"Code\" like '%' || @ || '%'", parm["Code"], "\"Name\" like '%' || @ || '%'", parm["Name"],
+                "\"InDate\" >= @", date("InDate"), "\"InDate\" <= @", date("InDate1"), "\"OutDate\" >= @", date("OutDate"),
+                "\"OutDate\" <= @", date("OutDate1"), "\"HosCode\"", parm["Unit"]);
+            return Query("select *, \"State\" as \"SState\" from \"Staff\" where true" + where, args.ToArray());
+        }
+
+        public HspStaffEntity GetStaffById(string id)
+        {
+            return BaseProxy.Execute(_ => Mapper.ById<HspStaffEntity>(id));
+        }
+
+        /// <summary>Other staff of the unit with the code (the staff's own old code left out).</summary>
+        public List<HspStaffEntity> GetStaffByCode(string code, string oldCode, string hosCode)
+        {
+            return BaseProxy.Execute(_ => Mapper.Select<HspStaffEntity>("\"Code\" = @p0 and \"Code\" <> @p1 and \"HosCode\" = @p2",
+                code, oldCode ?? "", hosCode));
+        }
+
+        /// <summary>The super admins (State 101) of the unit.</summary>
+        public List<HspStaffEntity> GetStaffByState(string hosCode)
+        {
+            return BaseProxy.Execute(_ => Mapper.Select<HspStaffEntity>("\"State\" = 101 and \"HosCode\" = @p0", hosCode));
+        }
+
+        public List<StaffDeptEntity> GetAllStfDept()
+        {
+            return BaseProxy.Execute(_ => Mapper.Select<StaffDeptEntity>(null));
+        }
+
+        /// <summary>The staff of a department.</summary>
+        public DataTable GetStaffByDeptId(string deptId, string hosCode)
+        {
+            return GetStaffByDeptId(0, deptId, hosCode);
+        }
+
+        /// <summary>The staff of a department but those in the rejected state.</summary>
+        public DataTable GetStaffByDeptId(int rejectState, string deptId, string hosCode)
+        {
+            return Query("select s.* from \"Staff\" s join \"StaffDept\" sd on sd.\"StaffId\" = s.\"Id\" where sd.\"DeptId\" = @p0 " +
+                "and s.\"HosCode\" = @p1 and coalesce(s.\"State\", 0) <> @p2 order by s.\"OrderNum\", s.\"Name\"", deptId, hosCode, rejectState);
+        }
+
+        /// <summary>Staff / department rows of a unit by staff name (part) and department.</summary>
+        public DataTable QueryStfDept(string staffName, string deptId, string hosCode)
+        {
+            var args = new List<object>();
+            string where = GeneralFacade.Filter(args, "s.\"Name\" like '%' || @ || '%'", staffName, "sd.\"DeptId\"", deptId, "s.\"HosCode\"", hosCode);
+            return Query("select sd.\"Id\", s.\"Code\", s.\"Name\", d.\"Name\" as \"DeptName\", s.\"State\" from \"StaffDept\" sd " +
+                "join \"Staff\" s on s.\"Id\" = sd.\"StaffId\" join \"Department\" d on d.\"Id\" = sd.\"DeptId\" where true" + where +
+                " order by d.\"OrderNum\", s.\"OrderNum\", s.\"Name\"", args.ToArray());
+        }
+
+        /// <summary>The state of the staff of a staff / department row.</summary>
+        public string GetStateBySDId(string id)
+        {
+            return System.Convert.ToString(BaseProxy.Execute(_ => Db.Scalar("select s.\"State\" from \"Staff\" s join \"StaffDept\" sd " +
+                "on sd.\"StaffId\" = s.\"Id\" where sd.\"Id\" = @p0", id)));
+        }
+
+        /// <summary>Departments of a unit by code and name (parts of them).</summary>
+        public DataTable QueryDept(string code, string name, string hosCode)
+        {
+            var args = new List<object>();
+            string where = GeneralFacade.Filter(args, "d.\"Code\" like '%' || @ || '%'", code, "d.\"Name\" like '%' || @ || '%'", name,
+                "d.\"HosCode\"", hosCode);
+            return Query("select d.*, p.\"Name\" as \"ParentName\" from \"Department\" d left join \"Department\" p on p.\"Id\" = d.\"ParentId\" " +
+                "where true" + where, args.ToArray());
+        }
+
+        public HspDepartmentEntity GetDeptById(string id)
+        {
+            return BaseProxy.Execute(_ => Mapper.ById<HspDepartmentEntity>(id));
+        }
     }
 }

@@ -178,7 +178,7 @@ namespace WebView
                     string filesuffix = hf.FileName.Substring(hf.FileName.LastIndexOf('.') + 1);//文件后缀
                     string fileName = hf.FileName.Substring(hf.FileName.LastIndexOf('\\') + 1);//获取文件名
                     string fileNmae = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + "." + filesuffix;//获取文件名
-                    string sSavePath = aa + "\\" + fileNmae;
+                    string sSavePath = System.IO.Path.Combine(aa, fileNmae);
                     hf.SaveAs(sSavePath);
 
                     txbPicPath.Text = fileNmae;

@@ -1,0 +1,26 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="AddDept.aspx.cs" Inherits="WebView.department.AddDept" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server"><meta charset="utf-8" /><link id="css" runat="server" rel="stylesheet" href="" /><title>WebView</title></head>
+<body>
+  <form id="form1" runat="server">
+    <pa:ButtonA ID="ButtonA1" runat="server" Text="刷新" OnClick="ButtonA1_Click" style="display:none" />
+    单位：<pa:DropDownListA ID="ddlUnit" runat="server" />
+    科室代码：<pa:TextBoxA ID="txbCode" runat="server" /> 科室名称：<pa:TextBoxA ID="txbName" runat="server" />
+    <pa:ButtonA ID="btnView" runat="server" Text="查询" OnClick="btnView_Click" />
+    <asp:Button ID="Button" runat="server" Text="添加" OnClick="button_Click" />
+    <pa:SmartGridViewA ID="SmartGridViewA1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20"
+        OnPageIndexChanging="SmartGridViewA1_PageIndexChanging" OnRowCommand="SmartGridViewA1_RowCommand">
+      <Columns>
+        <asp:BoundField DataField="Code" HeaderText="科室代码" />
+        <asp:BoundField DataField="Name" HeaderText="科室名称" />
+        <asp:BoundField DataField="ParentName" HeaderText="上级科室" />
+        <asp:BoundField DataField="DeptType" HeaderText="类型" />
+        <asp:BoundField DataField="State" HeaderText="状态" />
+        <asp:BoundField DataField="OrderNum" HeaderText="顺序号" />
+        <asp:TemplateField HeaderText="操作"><ItemTemplate><asp:LinkButton runat="server" CommandName="Change" CommandArgument='<%# Eval("Id") %>' Text="修改" /> <asp:LinkButton runat="server" CommandName="Del" CommandArgument='<%# Eval("Id") %>' Text="删除" /></ItemTemplate></asp:TemplateField>
+      </Columns>
+    </pa:SmartGridViewA>
+  </form>
+</body>
+</html>
