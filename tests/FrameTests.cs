@@ -65,7 +65,7 @@ namespace WebView.Tests
         {
             Database.Execute("insert into \"PermResx\" (\"Id\", \"Code\", \"Name\", \"Parent\", \"SubsysId\", \"HosCode\", \"SortNO\") " +
                 "values ('900', '', '空文件夹', '0', '1', '5282000001', 9)");
-            Database.Execute("insert into \"RolePerm\" (\"Id\", \"RoleId\", \"PermId\", \"SubsysId\", \"HosCode\") values ('900', '1', '900', '1', '5282000001')");
+            Database.Execute("insert into \"RolePerm\" (\"Id\", \"RoleId\", \"PermResxId\") values ('900', '1', '900')");
             try
             {
                 var menu = LoginTests.LogIn(new WebClient()).Html;

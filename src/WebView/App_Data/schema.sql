@@ -94,17 +94,13 @@ create table "StaffRole" (
 create table "RolePerm" (
   "Id" text primary key,
   "RoleId" text,
-  "PermId" text,
-  "SubsysId" text,
-  "HosCode" text
+  "PermResxId" text
 );
 
 create table "StaffPerm" (
   "Id" text primary key,
   "StaffId" text,
-  "PermId" text,
-  "SubsysId" text,
-  "HosCode" text
+  "PermResxId" text
 );
 
 create table "Subsystem" (

@@ -24,5 +24,5 @@ insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "
 insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('113', 'permisson/SelectPerm.aspx', '角色权限', '100', '1', '5282000001', '角色权限', '否', '否', 0, 0, 13);
 insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('114', 'UnitRegister/UnitRegisterManage.aspx', '单位注册审核', '100', '1', '5282000001', '单位注册审核', '否', '否', 0, 0, 14);
 insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('115', 'login/DllVersion.aspx', '版本信息', '100', '1', '5282000001', '版本信息', '否', '否', 0, 0, 15);
-insert into "RolePerm" ("Id", "RoleId", "PermId", "SubsysId", "HosCode") select "Id", '1', "Id", '1', '5282000001' from "PermResx";
+insert into "RolePerm" ("Id", "RoleId", "PermResxId") select "Id", '1', "Id" from "PermResx";
 insert into "ShortcutTool" ("Id", "Name", "Href", "Iconcls", "HosCode", "StaffId", "OrderNum") values ('1', '修改密码', '../../staff/PwdEdit.aspx', 'icon-edit', '5282000001', null, 1);

@@ -40,8 +40,8 @@ namespace Prisavia.Common.Domain
         /// <summary>Deletes the menus of the list and the permissions on the menu.</summary>
         public void DelHspPerm(List<HspPermResxEntity> list, string permId)
         {
-            Db.Execute("delete from \"RolePerm\" where \"PermId\" = @p0", permId);
-            Db.Execute("delete from \"StaffPerm\" where \"PermId\" = @p0", permId);
+            Db.Execute("delete from \"RolePerm\" where \"PermResxId\" = @p0", permId);
+            Db.Execute("delete from \"StaffPerm\" where \"PermResxId\" = @p0", permId);
             Mapper.UpdateList(list);
         }
 
@@ -62,14 +62,16 @@ namespace Prisavia.Common.Domain
         /// <summary>Replaces the role's permissions in a subsystem of a unit by the list.</summary>
         public void UpdateListRolePerm(string roleId, string sysId, string hosCode, List<RolePermEntity> list)
         {
-            Db.Execute("delete from \"RolePerm\" where \"RoleId\" = @p0 and \"SubsysId\" = @p1 and \"HosCode\" = @p2", roleId, sysId, hosCode);
+            Db.Execute("delete from \"RolePerm\" where \"RoleId\" = @p0 and \"PermResxId\" in " +
+                "(select \"Id\" from \"PermResx\" where \"SubsysId\" = @p1 and \"HosCode\" = @p2)", roleId, sysId, hosCode);
             Mapper.UpdateList(list);
         }
 
         /// <summary>Replaces the staff's permissions in a subsystem of a unit by the list.</summary>
         public void UpdateListStaffPerm(string staffId, string sysId, string hosCode, List<StaffPermEntity> list)
         {
-            Db.Execute("delete from \"StaffPerm\" where \"StaffId\" = @p0 and \"SubsysId\" = @p1 and \"HosCode\" = @p2", staffId, sysId, hosCode);
+            Db.Execute("delete from \"StaffPerm\" where \"StaffId\" = @p0 and \"PermResxId\" in " +
+                "(select \"Id\" from \"PermResx\" where \"SubsysId\" = @p1 and \"HosCode\" = @p2)", staffId, sysId, hosCode);
             Mapper.UpdateList(list);
         }
 
@@ -78,6 +80,12 @@ namespace Prisavia.Common.Domain
         {
             return Mapper.Select<HosCodeEntity>("\"Id\" = @p0 or \"Id\" in (select \"HosId\" from \"HosRelate\" where \"MainHosId\" = @p0) " +
                 "order by \"Id\" <> @p0, \"Id\"", hosCode);
+        }
+
+        /// <summary>The menus of a subsystem in a unit.</summary>
+        public List<HspPermResxEntity> GetWebFromSet(string subsysId, string hosCode)
+        {
+            return new GeneralFacade().GetWebFromSet(null, subsysId, hosCode);
         }
 
         /// <summary>The subsystems given to the unit.</summary>

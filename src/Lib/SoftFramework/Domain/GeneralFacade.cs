@@ -98,7 +98,7 @@ namespace Prisavia.Common.Domain
         {
             var args = new List<object>();
             string where = Filter(args, "p.\"SubsysId\"", subsysId, "p.\"HosCode\"", hosCode,
-                "p.\"Id\" in (select \"PermId\" from \"RolePerm\" where \"RoleId\" = @)", roleId);
+                "p.\"Id\" in (select \"PermResxId\" from \"RolePerm\" where \"RoleId\" = @)", roleId);
             return Mapper.ToEntities<HspPermResxEntity>(Db.Query("select p.* from \"PermResx\" p where true" + where +
                 " order by p.\"SortNO\", p.\"Id\"", args.ToArray()));
         }
@@ -107,7 +107,7 @@ namespace Prisavia.Common.Domain
         {
             var args = new List<object> { holderId };
             string where = Filter(args, "p.\"SubsysId\"", subSysId);
-            DataTable table = Db.Query("select p.* from \"PermResx\" p where p.\"Id\" in (select \"PermId\" from \"" + holder +
+            DataTable table = Db.Query("select p.* from \"PermResx\" p where p.\"Id\" in (select \"PermResxId\" from \"" + holder +
                 "Perm\" where \"" + holder + "Id\" = @p0)" + where + " order by p.\"SortNO\", p.\"Id\"", args.ToArray());
             return Mapper.ToEntities<PermResxEntity>(table).Select(p => new WebFromSetEntity
             {

@@ -57,14 +57,14 @@ namespace Prisavia.Common.Domain
         public DataTable GetRolePerms(string type, string roleId, string hosCode)
         {
             return Db.Query("select p.* from \"PermResx\" p where p.\"HosCode\" = @p1 and p.\"Id\" in " +
-                "(select \"PermId\" from \"RolePerm\" where \"RoleId\" = @p0) order by p.\"SortNO\", p.\"Id\"", roleId, hosCode);
+                "(select \"PermResxId\" from \"RolePerm\" where \"RoleId\" = @p0) order by p.\"SortNO\", p.\"Id\"", roleId, hosCode);
         }
 
         /// <summary>The unit's menus given to the staff itself.</summary>
         public DataTable GetStaffPerms(string type, string staffId, string hosCode)
         {
             return Db.Query("select p.* from \"PermResx\" p where p.\"HosCode\" = @p1 and p.\"Id\" in " +
-                "(select \"PermId\" from \"StaffPerm\" where \"StaffId\" = @p0) order by p.\"SortNO\", p.\"Id\"", staffId, hosCode);
+                "(select \"PermResxId\" from \"StaffPerm\" where \"StaffId\" = @p0) order by p.\"SortNO\", p.\"Id\"", staffId, hosCode);
         }
 
         public DataTable GetStfRoles(string type, string stfId, string hosCode)

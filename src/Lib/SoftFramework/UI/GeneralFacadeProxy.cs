@@ -171,5 +171,107 @@ namespace Prisavia.Common.UI
         {
             return BaseProxy.Execute(_ => Mapper.ById<HspDepartmentEntity>(id));
         }
+    
+        /// <summary>Roles of a unit by code and name (parts of them).</summary>
+        public DataTable QueryRole(Dictionary<string, string> filter)
+        {
+            var args = new List<object>();
+            string where = GeneralFacade.Filter(args, "\"Code\" like '%' || @ || '%'", filter["Code"], "\"Name\" like '%' || @ || '%'", filter["Name"],
+                "\"HosCode\"", filter["HosCode"]);
+            return Query("select * from \"Role\" where true" + where + " order by \"Code\"", args.ToArray());
+        }
+
+        public HspRoleEntity GetRoleById(string id)
+        {
+            return BaseProxy.Execute(_ => Mapper.ById<HspRoleEntity>(id));
+        }
+
+        public List<StaffRoleEntity> GetAllStfRole()
+        {
+            return BaseProxy.Execute(_ => Mapper.Select<StaffRoleEntity>(null));
+        }
+
+        /// <summary>The staff / role rows of a role.</summary>
+        public DataTable GetStfRoleByRoleId(string roleId)
+        {
+            return Query("select * from \"StaffRole\" where \"RoleId\" = @p0", roleId);
+        }
+
+        /// <summary>Staff / role rows of a unit by staff name (part) and role.</summary>
+        public DataTable QueryStfRole(string staffName, string roleId, string hosCode)
+        {
+            var args = new List<object>();
+            string where = GeneralFacade.Filter(args, "s.\"Name\" like '%' || @ || '%'", staffName, "sr.\"RoleId\"", roleId, "s.\"HosCode\"", hosCode);
+            return Query("select sr.\"Id\", s.\"Code\", s.\"Name\", r.\"Name\" as \"RoleName\", s.\"State\" from \"StaffRole\" sr " +
+                "join \"Staff\" s on s.\"Id\" = sr.\"StaffId\" join \"Role\" r on r.\"Id\" = sr.\"RoleId\" where true" + where +
+                " order by r.\"Code\", s.\"OrderNum\", s.\"Name\"", args.ToArray());
+        }
+
+        /// <summary>The state of the staff of a staff / role row.</summary>
+        public string GetStateBySRId(string id)
+        {
+            return System.Convert.ToString(BaseProxy.Execute(_ => Db.Scalar("select s.\"State\" from \"Staff\" s join \"StaffRole\" sr " +
+                "on sr.\"StaffId\" = s.\"Id\" where sr.\"Id\" = @p0", id)));
+        }
+
+        /// <summary>Every staff of the unit but those in the rejected state.</summary>
+        public DataTable GetAllStaff(int rejectState, string hosCode)
+        {
+            return BaseProxy.Execute(f => f.GetAllStaffs(rejectState, null, hosCode));
+        }
+
+        /// <summary>The staff of the unit in the role and the department.</summary>
+        public DataTable GetStfRoleByRoleDept(string roleId, string deptId, string hosCode)
+        {
+            return Query("select s.* from \"Staff\" s where s.\"HosCode\" = @p2 and s.\"Id\" in (select \"StaffId\" from \"StaffRole\" where \"RoleId\" = @p0) " +
+                "and s.\"Id\" in (select \"StaffId\" from \"StaffDept\" where \"DeptId\" = @p1) order by s.\"OrderNum\", s.\"Name\"", roleId, deptId, hosCode);
+        }
+
+        /// <summary>The staff of the unit in the role.</summary>
+        public DataTable GetAllStfRoleByRoleDept(string roleId, string hosCode)
+        {
+            return Query("select s.* from \"Staff\" s where s.\"HosCode\" = @p1 and s.\"Id\" in (select \"StaffId\" from \"StaffRole\" where \"RoleId\" = @p0) " +
+                "order by s.\"OrderNum\", s.\"Name\"", roleId, hosCode);
+        }
+
+        /// <summary>The roles of a staff.</summary>
+        public List<string> GetAdminRoleId(string staffId)
+        {
+            return BaseProxy.Execute(_ => Mapper.Select<StaffRoleEntity>("\"StaffId\" = @p0", staffId).Select(sr => sr.RoleId).ToList());
+        }
+
+        /// <summary>
+        /// Replaces the staff of a role (of the unit's staff, in the department when one is given) by the list srList;
+        /// super admins' rows are kept.
+        /// </summary>
+        public void DelStfRoleByRoleDept(Dictionary<string, object> para)
+        {
+            string deptId = para["DeptId"] as string;
+            BaseProxy.Execute(() =>
+            {
+                Db.Execute("delete from \"StaffRole\" where \"RoleId\" = @p0 and \"StaffId\" in (select \"Id\" from \"Staff\" " +
+                    "where \"HosCode\" = @p1 and coalesce(\"State\", 0) <> 101) and (@p2 = '' or \"StaffId\" in " +
+                    "(select \"StaffId\" from \"StaffDept\" where \"DeptId\" = @p2))", para["RoleId"], para["HosCode"], deptId ?? "");
+                Mapper.UpdateList((List<StaffRoleEntity>)para["srList"]);
+            });
+        }
+
+        /// <summary>The menus the role holds.</summary>
+        public List<HspPermResxEntity> GetPermByRoleId(string roleId)
+        {
+            return BaseProxy.Execute(_ => Mapper.Select<HspPermResxEntity>("\"Id\" in (select \"PermResxId\" from \"RolePerm\" where \"RoleId\" = @p0)", roleId));
+        }
+
+        /// <summary>The menus of a subsystem in a unit.</summary>
+        public DataTable GetPermBySubsysId(string subsysId, string hosCode)
+        {
+            return Query("select * from \"PermResx\" where \"SubsysId\" = @p0 and \"HosCode\" = @p1 order by \"SortNO\", \"Id\"", subsysId, hosCode);
+        }
+
+        /// <summary>The menus of a subsystem in a unit that the role holds.</summary>
+        public List<HspPermResxEntity> GetPermByRoleIdAndSysId(string roleId, string subsysId, string hosCode)
+        {
+            return BaseProxy.Execute(_ => new GeneralFacade().GetWebFromSet(roleId, subsysId, hosCode));
+        }
     }
 }

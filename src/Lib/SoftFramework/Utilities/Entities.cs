@@ -129,18 +129,14 @@ namespace Prisavia.Utilities
     public class RolePermEntity : Entity
     {
         public string RoleId { get { return Get<string>(); } set { Set(value); } }
-        public string PermId { get { return Get<string>(); } set { Set(value); } }
-        public string SubsysId { get { return Get<string>(); } set { Set(value); } }
-        public string HosCode { get { return Get<string>(); } set { Set(value); } }
+        public string PermResxId { get { return Get<string>(); } set { Set(value); } }
     }
 
     [Serializable]
     public class StaffPermEntity : Entity
     {
         public string StaffId { get { return Get<string>(); } set { Set(value); } }
-        public string PermId { get { return Get<string>(); } set { Set(value); } }
-        public string SubsysId { get { return Get<string>(); } set { Set(value); } }
-        public string HosCode { get { return Get<string>(); } set { Set(value); } }
+        public string PermResxId { get { return Get<string>(); } set { Set(value); } }
     }
 
     [Serializable]

@@ -101,7 +101,7 @@ namespace WebView.role
                 {
                     var entity = new HspRoleEntity();
                     entity.Id = id;
-                    entity.HitTestClip.ProcessMode = ProcessMode.Deletion;
+                    entity.HitTestClip.ProcessMode = ProcessMode.Delete;
                     base.BaseProxy.UpdateList(new object[] { entity });
                     PageHelp.ShowMessage(this, PageHelp.MessageControlType.Box, "删除成功！");
                     BindData();
