@@ -12,6 +12,7 @@ PGDATA="$RUN/pg"
 PGPORT=54329
 FCGI_PORT=9071
 HTTP_PORT=8080
+SMTP_PORT=2525
 PGBIN=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)
 XUNIT_VERSION=2.9.3
 
@@ -67,6 +68,9 @@ CONF
   (cd "$SITE" && setsid nohup fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FCGI_PORT \
      >"$RUN/fastcgi.log" 2>&1 </dev/null & echo $! > "$RUN/fastcgi.pid")
   nginx -c "$RUN/nginx.conf"
+  # the mail stand-in: Python's own SMTP debugging server, printing each message to $RUN/mail.log
+  setsid nohup python3 -u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:$SMTP_PORT >"$RUN/mail.log" 2>&1 </dev/null &
+  echo $! > "$RUN/mail.pid"
   for i in $(seq 1 60); do
     curl -s -o /dev/null "http://127.0.0.1:$HTTP_PORT/Default.aspx?type=1" && return 0
     sleep 1
@@ -78,7 +82,8 @@ stop_site() {
   [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
   [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
   pkill -f "fastcgi-mono-server4.exe .*tcp:127.0.0.1:$FCGI_PORT" 2>/dev/null || true
-  rm -f "$RUN/nginx.pid" "$RUN/fastcgi.pid"
+  [ -f "$RUN/mail.pid" ] && kill "$(cat "$RUN/mail.pid")" 2>/dev/null || true
+  rm -f "$RUN/nginx.pid" "$RUN/fastcgi.pid" "$RUN/mail.pid"
 }
 
 case "${1:-}" in
@@ -86,7 +91,8 @@ case "${1:-}" in
   start)
     dotnet build "$ROOT/src/WebView.csproj" -nologo -v q
     start_db "${2:-}"; start_site
-    echo "WebView: http://127.0.0.1:$HTTP_PORT/Default.aspx?id=NTI4MjAwMDAwMQ==  (unit 5282000001, user admin, password 123)" ;;
+    echo "WebView: http://127.0.0.1:$HTTP_PORT/Default.aspx?id=NTI4MjAwMDAwMQ==  (unit 5282000001, user admin, password 123)"
+    echo "Mail stand-in: SMTP on 127.0.0.1:$SMTP_PORT (choose localhost, port $SMTP_PORT); messages in $RUN/mail.log" ;;
   stop) stop_site; stop_db ;;
   test)
     build

@@ -6,9 +6,12 @@ using Prisavia.Common.UI;
 using Prisavia.Utilities;
 
 namespace WebView {
-    public partial class UnitRegister : System.Web.UI.Page {
+    public partial class UnitRegister : PageBase {
         protected void Page_Load(object sender, EventArgs e) {
 
+        }
+
+        protected override void PageBase_Load(object sender, EventArgs e) {
         }
 
         protected void btnRegister_Click(object sender, EventArgs e) {

@@ -159,7 +159,8 @@ create table "UnitRegister" (
   "ReplyState" text,
   "StaffId" text,
   "StaffName" text,
-  "HandleTime" timestamp
+  "HandleTime" timestamp,
+  "HosCode" text
 );
 
 create table "RegEmailInfo" (
@@ -179,5 +180,5 @@ create table "RegEmailInfo" (
 create table "RegHos" (
   "Id" text primary key,
   "UnitRegisterId" text,
-  "HosCode" text
+  "HosCodeId" text
 );

@@ -39,6 +39,9 @@ namespace Prisavia.Ormapping
 
         internal IEnumerable<string> SetProperties { get { return _set; } }
 
+        /// <summary>Every property that holds a value, read or set.</summary>
+        internal IEnumerable<string> ValueProperties { get { return _values.Keys; } }
+
         internal void Load(string name, object value)
         {
             _values[name] = value;
@@ -68,6 +71,9 @@ namespace Prisavia.Ormapping
             get { return _mode ?? (string.IsNullOrEmpty(_entity.Id) ? ProcessMode.Insert : ProcessMode.Update); }
             set { _mode = value; }
         }
+
+        /// <summary>The unit the entity's data belongs to.</summary>
+        public string DataHosCode { get; set; }
 
         /// <summary>The Id is given (e.g. a unit code): an insert keeps it.</summary>
         public bool IsOpenIdHolder { get; set; }

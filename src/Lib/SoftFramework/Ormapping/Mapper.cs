@@ -58,7 +58,8 @@ namespace Prisavia.Ormapping
 
         private static void Write(Entity entity, string sql, bool insert)
         {
-            var names = entity.SetProperties.Where(n => n != "Id").ToList();
+            // an insert writes every value the entity holds (a copied row too), an update only what was set
+            var names = (insert ? entity.ValueProperties : entity.SetProperties).Where(n => n != "Id").ToList();
             var args = new List<object> { entity.Id };
             var properties = entity.GetType();
             foreach (string name in names)

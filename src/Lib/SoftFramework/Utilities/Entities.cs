@@ -202,6 +202,7 @@ namespace Prisavia.Utilities
         public string StaffId { get { return Get<string>(); } set { Set(value); } }
         public string StaffName { get { return Get<string>(); } set { Set(value); } }
         public DateTime? HandleTime { get { return Get<DateTime?>(); } set { Set(value); } }
+        public string HosCode { get { return Get<string>(); } set { Set(value); } }
     }
 
     [Serializable]
@@ -223,7 +224,7 @@ namespace Prisavia.Utilities
     public class RegHosEntity : Entity
     {
         public string UnitRegisterId { get { return Get<string>(); } set { Set(value); } }
-        public string HosCode { get { return Get<string>(); } set { Set(value); } }
+        public string HosCodeId { get { return Get<string>(); } set { Set(value); } }
     }
 
 }

@@ -34,6 +34,27 @@ namespace  WebView
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
+        /// <summary>
+        /// 按注册时间、单位名称、回复状态、联系人查询注册信息
+        /// </summary>
+        private void BindData()
+        {
+            DateTime? startTime = null, endTime = null;
+            string unitName = "", replyState = "", contactName = "";
+            if (chkRegTime.Checked)
+            {
+                if (!string.IsNullOrEmpty(cclStartTime.Value))
+                    startTime = Convert.ToDateTime(cclStartTime.Value);
+                if (!string.IsNullOrEmpty(cclEndTime.Value))
+                    endTime = Convert.ToDateTime(cclEndTime.Value).AddDays(1);
+            }
+            if (chkUnitName.Checked) unitName = txbUnitName.Text.Trim();
+            if (chkReply.Checked) replyState = ddlReplyState.SelectedValue;
+            if (chkName.Checked) contactName = txbName.Text.Trim();
+            sgvUnits.DataSource = this.CallRemote(_ => new Prisavia.Common.Domain.UnitRegisterFacade().QueryRegister(startTime, endTime, unitName, replyState, contactName));
+            sgvUnits.DataBind();
+        }
+
         protected void btnView_Click(object sender, EventArgs e)
         {
             BindData();
