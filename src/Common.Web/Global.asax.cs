@@ -20,6 +20,7 @@ namespace WebView
 
 		protected void Application_BeginRequest(Object sender, EventArgs e)
 		{
+			Request.Browser.Adapters[typeof(System.Web.UI.HtmlControls.HtmlForm)] = typeof(Prisavia.Hsp.SpecialHealthService.UI.CustomFormRewriterControlAdapter);
 
 		}
 

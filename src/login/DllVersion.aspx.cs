@@ -40,7 +40,7 @@ namespace WebView.permission
                 string tmpWebVersion ="";
                 string fileType = "*.dll";
                 string path = Assembly.GetExecutingAssembly().CodeBase;
-                string folder = path.Substring(8, path.LastIndexOf('/') - 8 + 1);
+                string folder = Path.GetDirectoryName(new Uri(path).LocalPath);
                 string[] filePath = Directory.GetFiles(folder, fileType);
                 DataTable dataTable = new DataTable();
                 DataTable totalTable = new DataTable();

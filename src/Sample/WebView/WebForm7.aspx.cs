@@ -10,7 +10,7 @@ namespace WebView
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            PageHelps.SetDialogDiv(this);
+            PageHelp.SetDialogDiv(this);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace WebView
         protected void Button1_Click(object sender, EventArgs e)
         {
 
-            PageHelps.ShowDialogDiv(this, PageHelps.MessageControlType.None, "Touch/test/WebForm3.aspx", 500, 500, true);
+            PageHelp.ShowDialogDiv(this, PageHelp.MessageControlType.None, "Touch/test/WebForm3.aspx", 500, 500, true);
         }
         protected void ButtonA1_Click(object sender, EventArgs e)
         {

@@ -12,12 +12,12 @@ namespace WebView
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            PageHelps.SetDialogDiv(this);
+            PageHelp.SetDialogDiv(this);
         }
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            PageHelps.ShowDialogDiv(this, PageHelps.MessageControlType.None, "WebForm5.aspx", 750, 500, true);
+            PageHelp.ShowDialogDiv(this, PageHelp.MessageControlType.None, "WebForm5.aspx", 750, 500, true);
         }
     }
 }

@@ -7,11 +7,11 @@ using Prisavia.Common.UI;
 namespace WebView {
     public partial class WebForm3 : System.Web.UI.Page {
         protected void Page_Load(object sender, EventArgs e) {
-            PageHelps.SetDialogDiv(this);
+            PageHelp.SetDialogDiv(this);
         }
 
         protected void Button1_Click(object sender, EventArgs e) {
-            PageHelps.ShowDialogDiv(this, PageHelps.MessageControlType.Error, "../../WebForm5.aspx", 800, 600, true);
+            PageHelp.ShowDialogDiv(this, PageHelp.MessageControlType.Error, "../../WebForm5.aspx", 800, 600, true);
         }
     }
 }

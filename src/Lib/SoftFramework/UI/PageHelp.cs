@@ -99,7 +99,7 @@ function ShowKeyboard(id) {
         /// <summary>The script that opens the on-screen keyboard for a box.</summary>
         public static string ShowKeyboardScript(Control control)
         {
-            return "ShowKeyboard('" + control.ClientID + "');";
+            return "ShowKeyboard('" + control.ClientID + "'); return false;";
         }
 
         /// <summary>The unit code as stored: the code given, trimmed.</summary>
