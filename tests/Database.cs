@@ -12,7 +12,7 @@ namespace WebView.Tests
 
         public const string ConnectionString = "Host=127.0.0.1;Port=54329;Database=webview;Username=postgres";
 
-        public static object Scalar(string sql, params object[] args)
+        private static T Run<T>(string sql, object[] args, System.Func<NpgsqlCommand, T> run)
         {
             using (var connection = new NpgsqlConnection(ConnectionString))
             {
@@ -21,23 +21,19 @@ namespace WebView.Tests
                 {
                     for (int i = 0; i < args.Length; i++)
                         command.Parameters.AddWithValue("p" + i, args[i]);
-                    return command.ExecuteScalar();
+                    return run(command);
                 }
             }
         }
 
+        public static object Scalar(string sql, params object[] args)
+        {
+            return Run(sql, args, command => command.ExecuteScalar());
+        }
+
         public static int Execute(string sql, params object[] args)
         {
-            using (var connection = new NpgsqlConnection(ConnectionString))
-            {
-                connection.Open();
-                using (var command = new NpgsqlCommand(sql, connection))
-                {
-                    for (int i = 0; i < args.Length; i++)
-                        command.Parameters.AddWithValue("p" + i, args[i]);
-                    return command.ExecuteNonQuery();
-                }
-            }
+            return Run(sql, args, command => command.ExecuteNonQuery());
         }
     }
 }

@@ -20,20 +20,13 @@ namespace WebView.Tests
                 Database.Execute("insert into \"StaffDept\" (\"Id\", \"StaffId\", \"DeptId\") values (@p0, @p0, @p1)", id, deptId);
         }
 
-        private static WebClient Admin()
-        {
-            var client = new WebClient();
-            LoginTests.LogIn(client);
-            return client;
-        }
-
         [Fact]
         public void DepartmentListRefusesAdminAndStaffedDepartmentsAndDeletesEmptyOnes()
         {
             Database.Execute("insert into \"Department\" (\"Id\", \"Code\", \"Name\", \"HosCode\", \"ParentId\", \"OrderNum\", \"State\") values " +
                 "('d1', '101', '有人科', '5282000001', '0', 2, 1), ('d2', '102', '空科', '5282000001', '0', 3, 1)");
             AddStaff("s1", "d1s", "科员", "d1");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("department/AddDept.aspx");
             Assert.Contains("alert(\"不能删除超级管理员所在的部门！\");", client.Post(page, eventTarget: page.RowLink("信息科", "删除")).Html);
             Assert.Contains("alert(\"请删除科室所属用户再删除科室！\");", client.Post(page, eventTarget: page.RowLink("有人科", "删除")).Html);
@@ -46,7 +39,7 @@ namespace WebView.Tests
         [Fact]
         public void DepartmentEditFillsCodesFromTheNameAndSaves()
         {
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("department/DeptSetup.aspx");
             page = client.Post(page, new Dictionary<string, string> { { "txbName", "内科" } }, eventTarget: "txbName");
             Assert.Equal("NK", page.Fields()["txbPYCode"]);
@@ -67,7 +60,7 @@ namespace WebView.Tests
         {
             AddStaff("s2", "m2", "在科人员", "1");
             AddStaff("s3", "m3", "无科人员", null);
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("Manager.aspx");
             Assert.Matches("disabled=\"disabled\"[^>]*CommandName|<input[^>]*disabled=\"disabled\"[^>]*value=\"修改\"|<input[^>]*value=\"修改\"[^>]*disabled", page.Html);
             Assert.Contains("alert(\"不能删除超级管理员！\");", client.Post(page, eventTarget: page.RowLink("管理员", "删除")).Html);
@@ -79,7 +72,7 @@ namespace WebView.Tests
         [Fact]
         public void StaffEditAddsRefusesUsedCodeUploadsAndResetsPassword()
         {
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("Staff.aspx");
             page = client.Post(page, new Dictionary<string, string> { { "txbName", "张三" } }, eventTarget: "txbName");
             Assert.Equal("ZS", page.Fields()["txbPYCode"]);
@@ -103,7 +96,7 @@ namespace WebView.Tests
         [Fact]
         public void PasswordChangeChecksOldAndRepeatedPasswords()
         {
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("staff/PwdEdit.aspx");
             Assert.Equal("admin", page.Text("lblCode"));
             Assert.Contains("alert(\"输入旧密码错误！\");", client.Post(page, new Dictionary<string, string> { { "txbOPsw", "x" } }, "btnSave").Html);
@@ -126,7 +119,7 @@ namespace WebView.Tests
         public void StaffByDepartmentRefusesTheSuperAdminRowAndDeletesOthers()
         {
             AddStaff("s4", "m4", "科室成员", "1");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("SubSystem/StaffDept.aspx");
             page = client.Post(page, new Dictionary<string, string> { { "chkName", "on" }, { "txbName", "科室成员" } }, "btnView");
             Assert.DoesNotContain(">管理员<", page.Html);
@@ -142,7 +135,7 @@ namespace WebView.Tests
         public void AssigningStaffToADepartmentKeepsTheSuperAdmin()
         {
             AddStaff("s5", "m5", "新成员", null);
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("SubSystem/SelectDept.aspx?DeptId=1");
             Assert.Contains(page.Options("lsbSName"), o => o.Value == "管理员");
             page = client.Post(page, new Dictionary<string, string> { { "lsbName", "s5" } }, "btnSelect");

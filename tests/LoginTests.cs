@@ -23,6 +23,14 @@ namespace WebView.Tests
             return client.Post(page, new Dictionary<string, string> { { "PassWord", "123" } }, "btnEnter");
         }
 
+        /// <summary>A client logged in as admin.</summary>
+        public static WebClient Admin()
+        {
+            var client = new WebClient();
+            LogIn(client);
+            return client;
+        }
+
         [Fact]
         public void EntrySendsToAdminLoginWithIdAndEncodesTypedText()
         {

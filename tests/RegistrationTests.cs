@@ -21,13 +21,6 @@ namespace WebView.Tests
             return (string)Database.Scalar("select \"Id\" from \"UnitRegister\" where \"UnitName\" = @p0", unitName);
         }
 
-        private static WebClient Admin()
-        {
-            var client = new WebClient();
-            LoginTests.LogIn(client);
-            return client;
-        }
-
         [Fact]
         public void RegisteringWithoutLogInStoresTheRegistration()
         {
@@ -46,7 +39,7 @@ namespace WebView.Tests
         {
             string id = Register("审核医院", "赵六");
             Register("别的医院", "钱七");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("UnitRegister/UnitRegisterManage.aspx");
             page = client.Post(page, new Dictionary<string, string> { { "chkName", "on" }, { "txbName", "赵" }, { "chkReply", "on" }, { "ddlReplyState", "1" } }, "btnRefresh");
             var grid = page.Text("sgvUnits");
@@ -74,7 +67,7 @@ namespace WebView.Tests
         public void ReplyMailsThroughTheChosenServerAndDetailShowsIt()
         {
             string id = Register("回复医院", "孙八");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var detail = client.Get("UnitRegister/UnitRegisterDetail.aspx?Id=" + id);
             Assert.Equal("回复医院", detail.Fields()["txbUnitName"]);
             Assert.Equal("回复信息暂无", detail.Text("lbReply"));
@@ -104,7 +97,7 @@ namespace WebView.Tests
         public void GivingMenusCreatesTheUnitAndCopiesTheChosenMenus()
         {
             string id = Register("菜单医院", "周九");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("UnitRegister/MenuDistribute.aspx?Id=" + id);
             Assert.Equal("菜单医院", page.Fields()["txbUnitName"]);
             Assert.Contains(page.Options("lsbMenu"), o => o.Key == "101,Units/UnitsManager.aspx");

@@ -10,13 +10,6 @@ namespace WebView.Tests
     /// <summary>Roles, menus and permissions.</summary>
     public class RolesTests
     {
-        private static WebClient Admin()
-        {
-            var client = new WebClient();
-            LoginTests.LogIn(client);
-            return client;
-        }
-
         private static void AddRole(string id, string name)
         {
             Database.Execute("insert into \"Role\" (\"Id\", \"Code\", \"Name\", \"HosCode\") values (@p0, @p0, @p1, '5282000001')", id, name);
@@ -34,7 +27,7 @@ namespace WebView.Tests
             AddRole("r2", "空角色");
             AddStaff("rs1", "角色人员");
             Database.Execute("insert into \"StaffRole\" (\"Id\", \"StaffId\", \"RoleId\") values ('rsr1', 'rs1', 'r1')");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("role/Role.aspx");
             Assert.Contains("alert(\"不能删除超级管理员角色！\");", client.Post(page, eventTarget: page.RowLink("超级管理员", "删除")).Html);
             Assert.Contains("alert(\"请删除角色所属用户再删除角色！\");", client.Post(page, eventTarget: page.RowLink("有人角色", "删除")).Html);
@@ -46,7 +39,7 @@ namespace WebView.Tests
         [Fact]
         public void RoleEditAddsAndUpdates()
         {
-            var client = Admin();
+            var client = LoginTests.Admin();
             var values = new Dictionary<string, string> { { "txbName", "护士长" }, { "txbCode", "hsz" }, { "txbRemark", "护理" } };
             Assert.Contains("alert('保存成功！')", client.Post(client.Get("role/RoleSetup.aspx"), values, "btnSave").Html);
             string id = (string)Database.Scalar("select \"Id\" from \"Role\" where \"Code\" = 'hsz'");
@@ -61,7 +54,7 @@ namespace WebView.Tests
         {
             AddStaff("rs2", "角色成员");
             Database.Execute("insert into \"StaffRole\" (\"Id\", \"StaffId\", \"RoleId\") values ('rsr2', 'rs2', '1')");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("staffrole/StaffRole.aspx");
             Assert.Contains("alert(\"不能删除超级管理员角色！\");", client.Post(page, eventTarget: page.RowLink(">admin<", "删除")).Html);
             client.Post(page, eventTarget: page.RowLink("角色成员", "删除"));
@@ -74,7 +67,7 @@ namespace WebView.Tests
         {
             AddStaff("rs3", "新角色成员");
             Database.Execute("insert into \"StaffDept\" (\"Id\", \"StaffId\", \"DeptId\") values ('rsd3', 'rs3', '1')");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("staffrole/SelectRole.aspx?RoleId=1");
             Assert.Equal("管理员", page.Options("lsbSName").Single().Value);
             page = client.Post(page, button: "btnDelAll");
@@ -92,7 +85,7 @@ namespace WebView.Tests
             Database.Execute("insert into \"PermResx\" (\"Id\", \"Code\", \"Name\", \"Parent\", \"SubsysId\", \"HosCode\", \"SortNO\") " +
                 "values ('m1', 'x.aspx', '待删菜单', '100', '1', '5282000001', 50)");
             Database.Execute("insert into \"RolePerm\" (\"Id\", \"RoleId\", \"PermResxId\") values ('rpm1', '1', 'm1')");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("login/MenuManager.aspx");
             var top = client.Post(page, new Dictionary<string, string> { { "chkPName", "on" } }, "btnView");
             Assert.Contains(">系统管理<", top.Text("SmartGridViewA1").Replace(" ", ">").Replace("系统管理", ">系统管理<"));
@@ -107,7 +100,7 @@ namespace WebView.Tests
         [Fact]
         public void MenuEditNeedsASubsystemStoresFullScreenWidthAndRefusesTabUnderTab()
         {
-            var client = Admin();
+            var client = LoginTests.Admin();
             var values = new Dictionary<string, string> { { "txtTitle", "报表" }, { "txtSrc", "Report.aspx" }, { "txtWidth", "900" },
                 { "full", "isFullScreen" }, { "tab", "isTab" }, { "txtSortNo", "3" } };
             Assert.Contains("alert('保存成功！')", client.Post(client.Get("login/MenuSetup.aspx"), values, "ButtonA1").Html);
@@ -142,7 +135,7 @@ namespace WebView.Tests
         public void RolePermissionsShowChecksAndAreReplacedOnSave()
         {
             AddRole("r5", "无权限角色");
-            var client = Admin();
+            var client = LoginTests.Admin();
             var page = client.Get("permisson/SelectPerm.aspx");
             Assert.Contains("name=\"tvwPerm_cs_0_0\" type=\"checkbox\" checked=\"checked\"", page.Html);
             var saved = client.Post(page, new Dictionary<string, string> { { "tvwPerm_cs_0_14", null } }, "btnSave");
