@@ -51,6 +51,7 @@ namespace WebView.Tests
 
             var tree = client.Get("Content/Frame/UserIndexTree.aspx").Html;
             Assert.Contains("<span class=\"icon-rsgl\">系统管理</span>", tree);
+            Assert.Contains("<ul id=\"a100d\" style=\"display: none;\" class=\"U1\">", tree);
             Assert.Contains("<a href=\"/Units/UnitsManager.aspx\" id=\"a100101\" target=\"Mframe\"><span>单位管理</span></a>", tree);
 
             var top = client.Get("Content/Frame/UserIndexTop.aspx").Html;
