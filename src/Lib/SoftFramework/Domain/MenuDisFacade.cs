@@ -26,9 +26,7 @@ namespace Prisavia.Common.Domain
         /// <summary>The menus of a subsystem in a unit; every menu when both are empty.</summary>
         public List<HspPermResxEntity> GetMenu(string subsysId, string hosCode)
         {
-            var args = new List<object>();
-            string where = GeneralFacade.Filter(args, "\"SubsysId\"", subsysId, "\"HosCode\"", hosCode);
-            return Mapper.Select<HspPermResxEntity>("true" + where + " order by \"SortNO\", \"Id\"", args.ToArray());
+            return new GeneralFacade().GetWebFromSet(null, subsysId, hosCode);
         }
 
         /// <summary>The menus of the unit made from the registration.</summary>

@@ -53,18 +53,23 @@ namespace Prisavia.Common.Domain
             return Db.Query("select * from \"PermResx\" where \"HosCode\" = @p0 order by \"SortNO\", \"Id\"", hosCode);
         }
 
+        /// <summary>The unit's menus a role or a staff ("Role" / "Staff") holds.</summary>
+        private static DataTable HeldPerms(string holder, string holderId, string hosCode)
+        {
+            return Db.Query("select p.* from \"PermResx\" p where p.\"HosCode\" = @p1 and p.\"Id\" in (select \"PermResxId\" from \"" +
+                holder + "Perm\" where \"" + holder + "Id\" = @p0) order by p.\"SortNO\", p.\"Id\"", holderId, hosCode);
+        }
+
         /// <summary>The unit's menus the role holds.</summary>
         public DataTable GetRolePerms(string type, string roleId, string hosCode)
         {
-            return Db.Query("select p.* from \"PermResx\" p where p.\"HosCode\" = @p1 and p.\"Id\" in " +
-                "(select \"PermResxId\" from \"RolePerm\" where \"RoleId\" = @p0) order by p.\"SortNO\", p.\"Id\"", roleId, hosCode);
+            return HeldPerms("Role", roleId, hosCode);
         }
 
         /// <summary>The unit's menus given to the staff itself.</summary>
         public DataTable GetStaffPerms(string type, string staffId, string hosCode)
         {
-            return Db.Query("select p.* from \"PermResx\" p where p.\"HosCode\" = @p1 and p.\"Id\" in " +
-                "(select \"PermResxId\" from \"StaffPerm\" where \"StaffId\" = @p0) order by p.\"SortNO\", p.\"Id\"", staffId, hosCode);
+            return HeldPerms("Staff", staffId, hosCode);
         }
 
         public DataTable GetStfRoles(string type, string stfId, string hosCode)

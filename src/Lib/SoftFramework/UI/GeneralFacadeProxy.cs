@@ -220,18 +220,19 @@ namespace Prisavia.Common.UI
             return BaseProxy.Execute(f => f.GetAllStaffs(rejectState, null, hosCode));
         }
 
-        /// <summary>The staff of the unit in the role and the department.</summary>
+        /// <summary>The staff of the unit in the role and the department (any department when none is given).</summary>
         public DataTable GetStfRoleByRoleDept(string roleId, string deptId, string hosCode)
         {
-            return Query("select s.* from \"Staff\" s where s.\"HosCode\" = @p2 and s.\"Id\" in (select \"StaffId\" from \"StaffRole\" where \"RoleId\" = @p0) " +
-                "and s.\"Id\" in (select \"StaffId\" from \"StaffDept\" where \"DeptId\" = @p1) order by s.\"OrderNum\", s.\"Name\"", roleId, deptId, hosCode);
+            var args = new List<object> { roleId, hosCode };
+            string where = GeneralFacade.Filter(args, "s.\"Id\" in (select \"StaffId\" from \"StaffDept\" where \"DeptId\" = @)", deptId);
+            return Query("select s.* from \"Staff\" s where s.\"HosCode\" = @p1 and s.\"Id\" in (select \"StaffId\" from \"StaffRole\" where \"RoleId\" = @p0)" +
+                where + " order by s.\"OrderNum\", s.\"Name\"", args.ToArray());
         }
 
         /// <summary>The staff of the unit in the role.</summary>
         public DataTable GetAllStfRoleByRoleDept(string roleId, string hosCode)
         {
-            return Query("select s.* from \"Staff\" s where s.\"HosCode\" = @p1 and s.\"Id\" in (select \"StaffId\" from \"StaffRole\" where \"RoleId\" = @p0) " +
-                "order by s.\"OrderNum\", s.\"Name\"", roleId, hosCode);
+            return GetStfRoleByRoleDept(roleId, null, hosCode);
         }
 
         /// <summary>The roles of a staff.</summary>
@@ -259,7 +260,7 @@ namespace Prisavia.Common.UI
         /// <summary>The menus the role holds.</summary>
         public List<HspPermResxEntity> GetPermByRoleId(string roleId)
         {
-            return BaseProxy.Execute(_ => Mapper.Select<HspPermResxEntity>("\"Id\" in (select \"PermResxId\" from \"RolePerm\" where \"RoleId\" = @p0)", roleId));
+            return BaseProxy.Execute(_ => new GeneralFacade().GetWebFromSet(roleId, null, null));
         }
 
         /// <summary>The menus of a subsystem in a unit.</summary>
