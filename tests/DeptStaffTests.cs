@@ -80,6 +80,12 @@ namespace WebView.Tests
             Assert.Contains("alert('保存成功！')", client.Post(page, values, "button").Html);
             Assert.Equal(CommonFunction.ShaText("abc"), Database.Scalar("select \"Psw\" from \"Staff\" where \"Code\" = 'zs'"));
             Assert.Contains("该用户代码已使用，请重新输入！", client.Post(page, values, "button").Html);
+            Assert.Equal(new System.DateTime(2026, 1, 5), Database.Scalar("select \"InDate\" from \"Staff\" where \"Code\" = 'zs'"));
+            var noDate = new Dictionary<string, string> { { "txbName", "赵六" }, { "txbCode", "zhao6" }, { "txbPsw", "abc" } };
+            Assert.Contains("alert('保存成功！')", client.Post(client.Get("Staff.aspx"), noDate, "button").Html);
+            string zhao = (string)Database.Scalar("select \"Id\" from \"Staff\" where \"Code\" = 'zhao6'");
+            Assert.Equal("", client.Get("Staff.aspx?id=" + zhao).Fields()["ccalInDate"]);
+            Assert.DoesNotContain("0001", client.Get("Manager.aspx").Text("SmartGridViewA1"));
 
             string id = (string)Database.Scalar("select \"Id\" from \"Staff\" where \"Code\" = 'zs'");
             var edit = client.Get("Staff.aspx?id=" + id);

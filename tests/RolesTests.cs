@@ -27,8 +27,10 @@ namespace WebView.Tests
             AddRole("r2", "空角色");
             AddStaff("rs1", "角色人员");
             Database.Execute("insert into \"StaffRole\" (\"Id\", \"StaffId\", \"RoleId\") values ('rsr1', 'rs1', 'r1')");
+            Database.Execute("update \"Role\" set \"Remark\" = '1234567890123456789012345' where \"Id\" = 'r1'");
             var client = LoginTests.Admin();
             var page = client.Get("role/Role.aspx");
+            Assert.Contains("12345678901234567890...", page.Text("SmartGridViewA1"));
             Assert.Contains("alert(\"不能删除超级管理员角色！\");", client.Post(page, eventTarget: page.RowLink("超级管理员", "删除")).Html);
             Assert.Contains("alert(\"请删除角色所属用户再删除角色！\");", client.Post(page, eventTarget: page.RowLink("有人角色", "删除")).Html);
             Assert.DoesNotContain("空角色", client.Post(page, eventTarget: page.RowLink("空角色", "删除")).Text("SmartGridViewA1"));
@@ -113,10 +115,13 @@ namespace WebView.Tests
             Assert.Contains("父窗体是卡组窗体，子窗体不能是卡组窗体！", client.Post(client.Get("login/MenuSetup.aspx"), child, "ButtonA1").Html);
             Assert.Equal(0L, Database.Scalar("select count(*) from \"PermResx\" where \"Name\" = '子报表'"));
 
-            var edit = client.Get("login/MenuSetup.aspx?id=" + tabId);
-            Assert.DoesNotContain("value=\"" + tabId + "\"", edit.Html);
-            Assert.Equal("900", edit.Fields()["txtWidth"]);
-            Database.Execute("delete from \"PermResx\" where \"Id\" = @p0", tabId);
+            Assert.Equal("900", client.Get("login/MenuSetup.aspx?id=" + tabId).Fields()["txtWidth"]);
+            Database.Execute("insert into \"PermResx\" (\"Id\", \"Code\", \"Name\", \"Parent\", \"SubsysId\", \"HosCode\", \"SortNO\") " +
+                "values ('m2', 'd.aspx', '日报', @p0, '1', '5282000001', 1)", tabId);
+            var parents = client.Get("login/MenuSetup.aspx?id=m2").Options("ddlParentTitle").Select(o => o.Key).ToList();
+            Assert.Contains(tabId, parents);
+            Assert.DoesNotContain("m2", parents);
+            Database.Execute("delete from \"PermResx\" where \"Id\" in (@p0, 'm2')", tabId);
 
             Database.Execute("insert into \"SysConfig\" values ('c1', 'IsOpenNoAuthSubsys', '', '5282000001,否')");
             Database.Execute("update \"RoleSubsys\" set \"HosCodeId\" = 'none'");

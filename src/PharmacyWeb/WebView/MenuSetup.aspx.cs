@@ -169,7 +169,7 @@ namespace WebView
                 if (GetRequestQueryString("id") != null)
                 {
                     var webr = MenuFacadeProxy.GetWebFromSetById(GetRequestQueryString("id"));
-                    ddlParentTitle.Items.Remove(new System.Web.UI.WebControls.ListItem(webr.Name, webr.Id));
+                    ddlParentTitle.Items.Remove(ddlParentTitle.Items.FindByValue(webr.Id));
 
                 }
                 ddlParentTitle.Items.Add("");

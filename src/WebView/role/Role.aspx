@@ -14,7 +14,7 @@
       <Columns>
         <asp:BoundField DataField="Code" HeaderText="角色代码" />
         <asp:BoundField DataField="Name" HeaderText="角色名称" />
-        <asp:BoundField DataField="Remark" HeaderText="备注" />
+        <asp:TemplateField HeaderText="备注"><ItemTemplate><%# Sub(Eval("Remark")) %></ItemTemplate></asp:TemplateField>
         <asp:TemplateField HeaderText="操作"><ItemTemplate><asp:LinkButton runat="server" CommandName="Change" CommandArgument='<%# Eval("Id") %>' Text="修改" /> <asp:LinkButton runat="server" CommandName="Del" CommandArgument='<%# Eval("Id") %>' Text="删除" /></ItemTemplate></asp:TemplateField>
       </Columns>
     </pa:SmartGridViewA>

@@ -60,8 +60,9 @@ namespace Prisavia.Ormapping
             {
                 using (var command = new NpgsqlCommand(sql, _connection, _transaction))
                 {
+                    // DateTime.MinValue is the pages' "no date": stored as null
                     for (int i = 0; i < args.Length; i++)
-                        command.Parameters.AddWithValue("p" + i, args[i] ?? DBNull.Value);
+                        command.Parameters.AddWithValue("p" + i, args[i] == null || DateTime.MinValue.Equals(args[i]) ? DBNull.Value : args[i]);
                     return run(command);
                 }
             });

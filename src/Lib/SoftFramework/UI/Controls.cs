@@ -18,10 +18,10 @@ namespace Prisavia.Common.UI
     public class ImageButtonA : ImageButton { }
     public class LinkButtonA : LinkButton { }
 
-    /// <summary>A date box; Value is the date text.</summary>
+    /// <summary>A date box; Value is the date text, null when empty.</summary>
     public class CustomCalendarA : TextBox
     {
-        public string Value { get { return Text; } set { Text = value; } }
+        public string Value { get { return Text == "" ? null : Text; } set { Text = value; } }
     }
 
     /// <summary>A rich text box; Value is its text.</summary>
