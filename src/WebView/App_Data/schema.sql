@@ -87,8 +87,7 @@ create table "StaffDept" (
 create table "StaffRole" (
   "Id" text primary key,
   "StaffId" text,
-  "RoleId" text,
-  "DeptId" text
+  "RoleId" text
 );
 
 create table "RolePerm" (

@@ -5,7 +5,7 @@ insert into "Department" ("Id", "Code", "Name", "HosCode", "ParentId", "DeptType
 insert into "Role" ("Id", "Code", "Name", "HosCode", "Remark") values ('1', 'admin', '超级管理员', '5282000001', '');
 insert into "Staff" ("Id", "Code", "Name", "Psw", "HosCode", "State", "Sex", "OrderNum", "IsHosAdmin") values ('1', 'admin', '管理员', 'a665a45920422f9d417e4867efdc4fb8a04a1f3fff1fa07e998e86f7f7a27ae3', '5282000001', 101, 1, 1, 1);
 insert into "StaffDept" ("Id", "StaffId", "DeptId") values ('1', '1', '1');
-insert into "StaffRole" ("Id", "StaffId", "RoleId", "DeptId") values ('1', '1', '1', '1');
+insert into "StaffRole" ("Id", "StaffId", "RoleId") values ('1', '1', '1');
 insert into "Subsystem" ("Id", "SubsysCode", "SubsysName", "SubsysType", "Port", "RelativeFloder", "SubsysDetail", "IsInstallDomain", "State") values ('1', 'ERP', '系统管理', 'ERP', 80, 'UserIndexTop_files/main_title.gif', '系统管理子系统', 0, 1);
 insert into "RoleSubsys" ("Id", "HosCodeId", "SubsysId") values ('1', '5282000001', '1');
 insert into "PermResx" ("Id", "Code", "Name", "Parent", "SubsysId", "HosCode", "MenuTitle", "IsDesktop", "IsTabControl", "Width", "Height", "SortNO") values ('100', '', '系统管理', '0', '1', '5282000001', '系统管理', '否', '否', 0, 0, 1);

@@ -113,7 +113,7 @@ namespace Prisavia.Ormapping
     {
         /// <summary>
         /// The entities of T's table that match a condition: a member of any expression of type T is a column,
-        /// compared with == or != to constants or captured values, joined by &amp;&amp; and ||. The instance is not used.
+        /// compared with == to constants or captured values, joined by &amp;&amp;. The instance is not used.
         /// </summary>
         public static List<T> GetEntities<T>(this T entity, Expression<Func<T, bool>> condition) where T : Entity, new()
         {
@@ -124,30 +124,15 @@ namespace Prisavia.Ormapping
 
         private static string Translate(Expression e, Type type, List<object> args)
         {
-            var binary = e as BinaryExpression;
-            if (binary != null)
-            {
-                switch (e.NodeType)
-                {
-                    case ExpressionType.AndAlso:
-                        return "(" + Translate(binary.Left, type, args) + " and " + Translate(binary.Right, type, args) + ")";
-                    case ExpressionType.OrElse:
-                        return "(" + Translate(binary.Left, type, args) + " or " + Translate(binary.Right, type, args) + ")";
-                    case ExpressionType.Equal:
-                    case ExpressionType.NotEqual:
-                        bool equal = e.NodeType == ExpressionType.Equal;
-                        string column = Column(binary.Left, type) ?? Column(binary.Right, type);
-                        Expression other = Column(binary.Left, type) != null ? binary.Right : binary.Left;
-                        if (column == null)
-                            throw new NotSupportedException("No column in " + e);
-                        object value = Expression.Lambda(other).Compile().DynamicInvoke();
-                        if (value == null)
-                            return column + (equal ? " is null" : " is not null");
-                        args.Add(value);
-                        return column + (equal ? " = " : " <> ") + "@p" + (args.Count - 1);
-                }
-            }
-            throw new NotSupportedException("Cannot translate " + e);
+            var binary = (BinaryExpression)e;
+            if (e.NodeType == ExpressionType.AndAlso)
+                return "(" + Translate(binary.Left, type, args) + " and " + Translate(binary.Right, type, args) + ")";
+            if (e.NodeType != ExpressionType.Equal)
+                throw new NotSupportedException("Cannot translate " + e);
+            string column = Column(binary.Left, type) ?? Column(binary.Right, type);
+            Expression other = Column(binary.Left, type) != null ? binary.Right : binary.Left;
+            args.Add(Expression.Lambda(other).Compile().DynamicInvoke());
+            return column + " = @p" + (args.Count - 1);
         }
 
         private static string Column(Expression e, Type type)

@@ -45,19 +45,14 @@ namespace Prisavia.Common.Surface
     {
         public object Invoke(PluginCond cond)
         {
-            Assembly assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a =>
+            Assembly assembly = AppDomain.CurrentDomain.GetAssemblies().First(a =>
             {
                 var guid = a.GetCustomAttributes(typeof(GuidAttribute), false).Cast<GuidAttribute>().FirstOrDefault();
                 return guid != null && string.Equals(guid.Value, cond.Guid, StringComparison.OrdinalIgnoreCase);
             });
-            if (assembly == null)
-                throw new InvalidOperationException("No loaded assembly has the GUID " + cond.Guid);
             Type type = assembly.GetType(cond.TypeName, true);
-            MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-                .FirstOrDefault(m => m.Name == cond.MethodName && m.GetParameters().Length == cond.Parameters.Count);
-            if (method == null)
-                throw new MissingMethodException(cond.TypeName, cond.MethodName);
-            object target = method.IsStatic ? null : Activator.CreateInstance(type);
+            MethodInfo method = type.GetMethods().First(m => m.Name == cond.MethodName && m.GetParameters().Length == cond.Parameters.Count);
+            object target = Activator.CreateInstance(type);
             try
             {
                 return method.Invoke(target, cond.Parameters.Select(p => p.Value).ToArray());

@@ -26,17 +26,11 @@ namespace Prisavia.Common.UI
             var values = new Dictionary<string, string>();
             if (cookie == null || string.IsNullOrEmpty(cookie.Value))
                 return values;
-            try
+            foreach (string pair in cookie.Value.Jiema64().Split('&'))
             {
-                foreach (string pair in cookie.Value.Jiema64().Split('&'))
-                {
-                    int i = pair.IndexOf('=');
-                    if (i > 0)
-                        values[HttpUtility.UrlDecode(pair.Substring(0, i))] = HttpUtility.UrlDecode(pair.Substring(i + 1));
-                }
-            }
-            catch (FormatException)
-            {
+                int i = pair.IndexOf('=');
+                if (i > 0)
+                    values[HttpUtility.UrlDecode(pair.Substring(0, i))] = HttpUtility.UrlDecode(pair.Substring(i + 1));
             }
             return values;
         }

@@ -10,8 +10,6 @@ namespace Prisavia.Common.UI
     /// <summary>Runs facade work for a page: each call in one transaction.</summary>
     public class BaseProxy
     {
-        public ClientInfo Client { get; set; }
-
         public T Execute<T>(Func<EntityFacade, T> work)
         {
             return Db.InTransaction(() => work(new EntityFacade()));
@@ -39,7 +37,7 @@ namespace Prisavia.Common.UI
 
         public BaseProxy BaseProxy
         {
-            get { return _baseProxy ?? (_baseProxy = new BaseProxy { Client = Client }); }
+            get { return _baseProxy ?? (_baseProxy = new BaseProxy()); }
         }
 
         public BaseFactory BaseFactory

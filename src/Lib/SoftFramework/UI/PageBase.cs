@@ -7,13 +7,10 @@ using System.Web.UI;
 
 namespace Prisavia.Common.UI
 {
-    /// <summary>Who calls the facades: the log-in of this request.</summary>
+    /// <summary>Who calls the facades, as the proxies' Client.</summary>
     [Serializable]
     public class ClientInfo
     {
-        public string HosCode { get; set; }
-        public string StaffId { get; set; }
-        public string Address { get; set; }
     }
 
     /// <summary>
@@ -74,15 +71,11 @@ namespace Prisavia.Common.UI
         public virtual string HosCode { get { return Read(HosCodeKey); } protected set { Write(HosCodeKey, value); } }
         public virtual string StaffId { get { return Read(StaffIdKey); } protected set { Write(StaffIdKey, value); } }
         public virtual string StaffName { get { return Read(StaffNameKey); } protected set { Write(StaffNameKey, value); } }
-        public virtual string StaffCode { get { return Read(StaffCodeKey); } protected set { Write(StaffCodeKey, value); } }
         public virtual string DeptId { get { return Read(DeptIdKey); } protected set { Write(DeptIdKey, value); } }
         public virtual string DeptName { get { return Read(DeptNameKey); } protected set { Write(DeptNameKey, value); } }
-        public virtual string DeptCode { get { return Read(DeptCodeKey); } protected set { Write(DeptCodeKey, value); } }
         public virtual string RoleId { get { return Read(RoleIdKey); } protected set { Write(RoleIdKey, value); } }
         public virtual string RoleName { get { return Read(RoleNameKey); } protected set { Write(RoleNameKey, value); } }
-        public virtual string RoleCode { get { return Read(RoleCodeKey); } protected set { Write(RoleCodeKey, value); } }
         public virtual string SubsystemId { get { return Read(SubsystemIdKey); } protected set { Write(SubsystemIdKey, value); } }
-        public virtual string SubsystemCode { get { return Read(SubsystemCodeKey); } protected set { Write(SubsystemCodeKey, value); } }
         public virtual string SubsystemName { get { return Read(SubsystemNameKey); } protected set { Write(SubsystemNameKey, value); } }
 
         /// <summary>The log-in type of the permission calls, from appSettings.</summary>
@@ -94,12 +87,12 @@ namespace Prisavia.Common.UI
 
         public ClientInfo ClientInfo
         {
-            get { return new ClientInfo { HosCode = HosCode, StaffId = StaffId, Address = Request.UserHostAddress }; }
+            get { return new ClientInfo(); }
         }
 
         public BaseProxy BaseProxy
         {
-            get { return _baseProxy ?? (_baseProxy = new BaseProxy { Client = ClientInfo }); }
+            get { return _baseProxy ?? (_baseProxy = new BaseProxy()); }
         }
 
         /// <summary>The query string value, or null when the request has none.</summary>

@@ -122,7 +122,6 @@ namespace Prisavia.Utilities
     {
         public string StaffId { get { return Get<string>(); } set { Set(value); } }
         public string RoleId { get { return Get<string>(); } set { Set(value); } }
-        public string DeptId { get { return Get<string>(); } set { Set(value); } }
     }
 
     [Serializable]

@@ -34,6 +34,11 @@ namespace  WebView
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
+        protected void btnView_Click(object sender, EventArgs e)
+        {
+            BindData();
+        }
+
         /// <summary>
         /// 按注册时间、单位名称、回复状态、联系人查询注册信息
         /// </summary>
@@ -53,11 +58,6 @@ namespace  WebView
             if (chkName.Checked) contactName = txbName.Text.Trim();
             sgvUnits.DataSource = this.CallRemote(_ => new Prisavia.Common.Domain.UnitRegisterFacade().QueryRegister(startTime, endTime, unitName, replyState, contactName));
             sgvUnits.DataBind();
-        }
-
-        protected void btnView_Click(object sender, EventArgs e)
-        {
-            BindData();
         }
 
         /// <summary>
