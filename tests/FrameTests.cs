@@ -54,8 +54,10 @@ namespace WebView.Tests
             Assert.Contains("<ul id=\"a100d\" style=\"display: none;\" class=\"U1\">", tree);
             Assert.Contains("<a href=\"/Units/UnitsManager.aspx\" id=\"a100101\" target=\"Mframe\"><span>单位管理</span></a>", tree);
 
+            Database.Execute("update \"Subsystem\" set \"RelativeFloder\" = 'erp.gif' where \"Id\" = '1'");
             var top = client.Get("Content/Frame/UserIndexTop.aspx").Html;
-            Assert.Contains("<img src=\"UserIndexTop_files/main_title.gif\"", top);
+            Database.Execute("update \"Subsystem\" set \"RelativeFloder\" = 'UserIndexTop_files/main_title.gif' where \"Id\" = '1'");
+            Assert.Contains("<img src=\"erp.gif\"", top);
             Assert.Contains(">修改密码</a>", top);
 
             Assert.EndsWith("/Content/Frame/Main.aspx", FrameLogIn(new WebClient(), "Content/Frame/NewLogin.aspx", "123").Uri.AbsolutePath);

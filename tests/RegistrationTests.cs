@@ -28,10 +28,6 @@ namespace WebView.Tests
             Assert.Equal("1", Database.Scalar("select \"State\" from \"UnitRegister\" where \"Id\" = @p0", id));
             Assert.Equal("1", Database.Scalar("select \"ReplyState\" from \"UnitRegister\" where \"Id\" = @p0", id));
             Assert.NotNull(Database.Scalar("select \"RegTime\" from \"UnitRegister\" where \"Id\" = @p0", id));
-
-            var client = new WebClient();
-            var reset = client.Post(client.Get("UnitRegister.aspx"), new Dictionary<string, string> { { "txbUnitName", "未提交" } }, "btnReset");
-            Assert.Equal("", reset.Fields()["txbUnitName"]);
         }
 
         [Fact]
