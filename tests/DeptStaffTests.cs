@@ -94,6 +94,9 @@ namespace WebView.Tests
             Assert.EndsWith(".png", saved);
             Assert.Contains("上传后文件名为：" + saved, uploaded.Text("lblPicPath"));
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Database.Root, "src", "WebView", "UpDataFile", saved)));
+            var notPicture = client.PostFile(edit, "Pic$File0", "notes.txt", Encoding.ASCII.GetBytes("txt"), "btnUpFile");
+            Assert.Contains("alert('只能上传图片文件（jpg、jpeg、gif、png、bmp）！');", notPicture.Html);
+            Assert.Equal("", notPicture.Fields()["txbPicPath"]);
 
             client.Post(edit, button: "btnReset");
             Assert.Equal(CommonFunction.ShaText("123"), Database.Scalar("select \"Psw\" from \"Staff\" where \"Id\" = @p0", id));

@@ -10,7 +10,7 @@ namespace WebView.Tests
         private static Page FrameLogIn(WebClient client, string page, string password)
         {
             var login = client.Get(page);
-            login = client.Post(login, new Dictionary<string, string> { { "txtUserCode", "admin" } }, eventTarget: "txtUserCode");
+            login = client.Post(login, new Dictionary<string, string> { { "ddlHosCode", "5282000001" }, { "txtUserCode", "admin" } }, eventTarget: "txtUserCode");
             return client.Post(login, new Dictionary<string, string> { { "txtPasswd", password } }, "btnLogin");
         }
 
@@ -42,6 +42,8 @@ namespace WebView.Tests
         [Fact]
         public void FrameLoginOpensMainWithTreeAndTools()
         {
+            // the admin's unit is not the first in the list: the chosen one is kept over the postbacks
+            Database.Execute("insert into \"HosCode\" values ('5282000000', '东城医院', '北京', '北京', 1, '1')");
             var client = new WebClient();
             Assert.Contains("alert(\"密码错误，请重新输入\");", FrameLogIn(client, "Content/Frame/Login.aspx", "1").Html);
 
@@ -61,6 +63,7 @@ namespace WebView.Tests
             Assert.Contains(">修改密码</a>", top);
 
             Assert.EndsWith("/Content/Frame/Main.aspx", FrameLogIn(new WebClient(), "Content/Frame/NewLogin.aspx", "123").Uri.AbsolutePath);
+            Database.Execute("delete from \"HosCode\" where \"Id\" = '5282000000'");
         }
 
         [Fact]

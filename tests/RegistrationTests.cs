@@ -97,6 +97,16 @@ namespace WebView.Tests
             var page = client.Get("UnitRegister/MenuDistribute.aspx?Id=" + id);
             Assert.Equal("菜单医院", page.Fields()["txbUnitName"]);
             Assert.Contains(page.Options("lsbMenu"), o => o.Key == "101,Units/UnitsManager.aspx");
+
+            // two empty folders side by side leave the chosen list once nothing is under them
+            Database.Execute("insert into \"PermResx\" (\"Id\", \"Code\", \"Name\", \"Parent\", \"SubsysId\", \"HosCode\") " +
+                "values ('e1', '', '空甲', '100', '1', '5282000001'), ('e2', '', '空乙', '100', '1', '5282000001')");
+            var all = client.Post(page, button: "btnAddAll");
+            Assert.Contains(all.Options("lsbSelect"), o => o.Key == "e2,");
+            all = client.Post(all, new Dictionary<string, string> { { "lsbSelect", "101,Units/UnitsManager.aspx" } }, "btnDel");
+            Database.Execute("delete from \"PermResx\" where \"Id\" in ('e1', 'e2')");
+            Assert.DoesNotContain(all.Options("lsbSelect"), o => o.Key.StartsWith("e"));
+
             page = client.Post(page, new Dictionary<string, string> { { "lsbMenu", "101,Units/UnitsManager.aspx" } }, "btnAdd");
             Assert.Equal(new[] { "100", "101" }, page.Options("lsbSelect").Select(o => o.Key.Split(',')[0]).ToArray());
             page = client.Post(page, new Dictionary<string, string> { { "txbHosCode", "5282000001" } }, "btnSave");

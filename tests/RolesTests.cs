@@ -125,12 +125,20 @@ namespace WebView.Tests
 
             Database.Execute("insert into \"SysConfig\" values ('c1', 'IsOpenNoAuthSubsys', '', '5282000001,否')");
             Database.Execute("update \"RoleSubsys\" set \"HosCodeId\" = 'none'");
+            Database.Execute("insert into \"HosCode\" values ('5282000000', '东城医院', '北京', '北京', 1, '1')");
+            Database.Execute("insert into \"HosRelate\" values ('hr1', '5282000001', '5282000000')");
+            Database.Execute("insert into \"PermResx\" (\"Id\", \"Code\", \"Name\", \"Parent\", \"SubsysId\", \"HosCode\") values ('m3', 'r.aspx', '挂号', '0', '1', '5282000000')");
             try
             {
                 Assert.Contains("alert(\"子系统不能为空！\");", client.Post(client.Get("login/MenuSetup.aspx"), values, "ButtonA1").Html);
+                // a menu of the related unit shows the subsystems of its own unit, not of the first one
+                Assert.Equal("1", client.Get("login/MenuSetup.aspx?id=m3").Fields()["ddlSubsys"]);
             }
             finally
             {
+                Database.Execute("delete from \"PermResx\" where \"Id\" = 'm3'");
+                Database.Execute("delete from \"HosRelate\"");
+                Database.Execute("delete from \"HosCode\" where \"Id\" = '5282000000'");
                 Database.Execute("update \"RoleSubsys\" set \"HosCodeId\" = '5282000001'");
                 Database.Execute("delete from \"SysConfig\"");
             }

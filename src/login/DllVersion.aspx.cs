@@ -50,7 +50,7 @@ namespace WebView.permission
                 dataTable.Columns.Add(column2);
                 for (int i = 0; i < filePath.Length; i++)
                 {
-                    string name = filePath[i].Substring(filePath[i].LastIndexOf('/')+1 );
+                    string name = Path.GetFileName(filePath[i]);
                     FileVersionInfo ver = FileVersionInfo.GetVersionInfo(filePath[i]);
                     string version = ver.FileVersion;
                     if (name.IndexOf("Prisavia") >= 0 || name.IndexOf("WebView") >= 0)

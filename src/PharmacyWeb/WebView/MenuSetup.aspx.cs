@@ -220,6 +220,7 @@ namespace WebView
         {
             HspPermResxEntity webr = MenuFacadeProxy.GetWebFromSetById(_id);
             ddlUnit.SelectedValue = webr.HosCode;
+            InitSubsys();
             ddlSubsys.SelectedValue = webr.SubsysId;//保证两个下拉框相应的数据
             InitParentTitle();
             txtTitle.Text = webr.Name;

@@ -27,7 +27,8 @@ namespace WebView.Content.Frame
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            BindDropDown();
+            if (!IsPostBack)
+                BindDropDown();
         }
 
         private void BindDropDown()

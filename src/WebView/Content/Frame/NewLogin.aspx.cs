@@ -40,7 +40,8 @@ namespace WebView.Content.Frame
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
-            BindDropDown();
+            if (!IsPostBack)
+                BindDropDown();
         }
 
         /// <summary>

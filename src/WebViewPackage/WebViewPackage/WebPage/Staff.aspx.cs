@@ -176,6 +176,13 @@ namespace WebView
                         System.IO.Directory.CreateDirectory(aa);
                     }
                     string filesuffix = hf.FileName.Substring(hf.FileName.LastIndexOf('.') + 1);//文件后缀
+                    if (Array.IndexOf(new[] { "jpg", "jpeg", "gif", "png", "bmp" }, filesuffix.ToLower()) < 0)//只保存图片，其他文件可能被服务器执行
+                    {
+                        PageHelp.ResponseScript(this, PageHelp.MessageControlType.Custom, (GetRequestQueryString("id") != null
+                            ? "document.getElementById('ResetPsw').style.display='block';"
+                            : "document.getElementById('Psw').style.display='block';document.getElementById('txtPsw').style.display='block';") + "alert('只能上传图片文件（jpg、jpeg、gif、png、bmp）！');");
+                        return;
+                    }
                     string fileName = hf.FileName.Substring(hf.FileName.LastIndexOf('\\') + 1);//获取文件名
                     string fileNmae = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + "." + filesuffix;//获取文件名
                     string sSavePath = System.IO.Path.Combine(aa, fileNmae);

@@ -268,7 +268,7 @@ namespace WebView
                         var child = list2.Find(xx => xx.Parent == _currentList[i].Id);
 
                         if (child == null)
-                            _currentList.Remove(_currentList[i]);
+                            _currentList.RemoveAt(i--);
                     }
                 }
 
@@ -372,7 +372,7 @@ namespace WebView
                         var child = list2.Find(xx => xx.Parent == _currentList[i].Id);
 
                         if (child == null)
-                            _currentList.Remove(_currentList[i]);
+                            _currentList.RemoveAt(i--);
                     }
                 }
 
