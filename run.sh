@@ -72,7 +72,7 @@ CONF
   setsid nohup python3 -u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:$SMTP_PORT >"$RUN/mail.log" 2>&1 </dev/null &
   echo $! > "$RUN/mail.pid"
   for i in $(seq 1 60); do
-    curl -s -o /dev/null "http://127.0.0.1:$HTTP_PORT/Default.aspx?type=1" && return 0
+    curl -sf -o /dev/null "http://127.0.0.1:$HTTP_PORT/Default.aspx?type=1" && return 0
     sleep 1
   done
   echo "the site did not answer; see $RUN/fastcgi.log" >&2; return 1

@@ -127,13 +127,13 @@ namespace Prisavia.Common.UI
             return BaseProxy.Execute(_ => Mapper.Select<StaffDeptEntity>(null));
         }
 
-        /// <summary>The staff of a department.</summary>
+        /// <summary>The staff of a department, whatever their state.</summary>
         public DataTable GetStaffByDeptId(string deptId, string hosCode)
         {
-            return GetStaffByDeptId(0, deptId, hosCode);
+            return GetStaffByDeptId(-1, deptId, hosCode);
         }
 
-        /// <summary>The staff of a department but those in the rejected state.</summary>
+        /// <summary>The staff of a department but those in the rejected state (no staff is in state -1).</summary>
         public DataTable GetStaffByDeptId(int rejectState, string deptId, string hosCode)
         {
             return Query("select s.* from \"Staff\" s join \"StaffDept\" sd on sd.\"StaffId\" = s.\"Id\" where sd.\"DeptId\" = @p0 " +
