@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="UnitRegisterUC.aspx.cs" Inherits="WebView.UnitRegisterDetail" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="UnitRegisterDetail.aspx.cs" Inherits="WebView.UnitRegisterDetail" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><link id="css" runat="server" rel="stylesheet" href="" /><title>WebView</title></head>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="subsys_SubsysManager.aspx.cs" Inherits="WebView.subsys.SubsysManager" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="SubsysManager.aspx.cs" Inherits="WebView.subsys.SubsysManager" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><link id="css" runat="server" rel="stylesheet" href="" /><title>WebView</title></head>
