@@ -147,7 +147,7 @@ namespace WebView
                     return;
                 }
 
-                HspStaffEntity vRemoteEntity = new HspStaffEntity();;
+                HspStaffEntity vRemoteEntity = new HspStaffEntity();
                 vRemoteEntity.Id = id;
                 vRemoteEntity.HitTestClip.ProcessMode = ProcessMode.Delete;
 

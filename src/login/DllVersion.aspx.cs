@@ -43,7 +43,6 @@ namespace WebView.permission
                 string folder = Path.GetDirectoryName(new Uri(path).LocalPath);
                 string[] filePath = Directory.GetFiles(folder, fileType);
                 DataTable dataTable = new DataTable();
-                DataTable totalTable = new DataTable();
                 DataColumn column1 = new DataColumn("Name", typeof(string));
                 DataColumn column2 = new DataColumn("Version", typeof(string));
                 dataTable.Columns.Add(column1);
@@ -77,9 +76,8 @@ namespace WebView.permission
                 ViewState["dt"] =dataTable ;
                 lblVersion.Text = tmpWebVersion.Substring(0,tmpWebVersion.LastIndexOf(".")) +  "." + tmpVersion .ToString ();
             }
-            catch (Exception Exp)
+            catch (Exception)
             {
-                string ex = Exp.Message;
             }
 
         }

@@ -77,7 +77,7 @@ namespace WebView
                 temp = temp.Substring(0, i);
                 if (System.Text.RegularExpressions.Regex.Replace(temp, @"[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= l - 3)
                 {
-                    return temp + "";
+                    return temp;
                 }
             }
 

@@ -54,7 +54,7 @@ namespace WebView
         {
             if (string.IsNullOrEmpty(ddlSubsys.SelectedValue))
             {
-                PageHelp.ShowMessage(this, default(PageHelp.MessageControlType), "子系统不能为空！");
+                PageHelp.ShowMessage(this, PageHelp.MessageControlType.None, "子系统不能为空！");
                 return;
             }
             if (isSubMenu.Checked&&ddlParentTitle.SelectedValue!=""&&isTab.Checked)
@@ -63,13 +63,13 @@ namespace WebView
                 {
                     if (isSubMenu.Checked && isDesktop.Checked)
                     {
-                        PageHelp.ResponseScript(this, default(PageHelp.MessageControlType), "document.getElementById('divParentTitle').style.display='block';document.getElementById('divDesktopIoc').style.display='block';alert('父窗体是卡组窗体，子窗体不能是卡组窗体！');");
+                        PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "document.getElementById('divParentTitle').style.display='block';document.getElementById('divDesktopIoc').style.display='block';alert('父窗体是卡组窗体，子窗体不能是卡组窗体！');");
                         return;
                     }
 
                     if (isSubMenu.Checked && !isDesktop.Checked)
                     {
-                        PageHelp.ResponseScript(this, default(PageHelp.MessageControlType), "document.getElementById('divParentTitle').style.display='block';alert('父窗体是卡组窗体，子窗体不能是卡组窗体！');");
+                        PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "document.getElementById('divParentTitle').style.display='block';alert('父窗体是卡组窗体，子窗体不能是卡组窗体！');");
                         return;
                     }
 
@@ -87,8 +87,7 @@ namespace WebView
             menu.MenuTitle = txtMenuTitle.Text.Trim();
             if (isFullScreen.Checked)
             {
-                string txtWidth1 = "-" + txtWidth.Text.Trim();
-                width = int.Parse(txtWidth1);
+                width = int.Parse("-" + txtWidth.Text.Trim());
  
             }
             else
@@ -139,19 +138,19 @@ namespace WebView
         {
             if (isSubMenu.Checked && isDesktop.Checked)
             {
-                PageHelp.ResponseScript(this, default(PageHelp.MessageControlType), "document.getElementById('divParentTitle').style.display='block';document.getElementById('divDesktopIoc').style.display='block';alert('保存成功！');parent.update();parent.CloseFloatDiv();");
+                PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "document.getElementById('divParentTitle').style.display='block';document.getElementById('divDesktopIoc').style.display='block';alert('保存成功！');parent.update();parent.CloseFloatDiv();");
             }
             if (isSubMenu.Checked && !isDesktop.Checked)
             {
-                PageHelp.ResponseScript(this, default(PageHelp.MessageControlType), "document.getElementById('divParentTitle').style.display='block';alert('保存成功！');parent.update();parent.CloseFloatDiv();");
+                PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "document.getElementById('divParentTitle').style.display='block';alert('保存成功！');parent.update();parent.CloseFloatDiv();");
             }
             if (!isSubMenu.Checked && isDesktop.Checked)
             {
-                PageHelp.ResponseScript(this, default(PageHelp.MessageControlType), "document.getElementById('divDesktopIoc').style.display='block';alert('保存成功！');parent.update();parent.CloseFloatDiv();");
+                PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "document.getElementById('divDesktopIoc').style.display='block';alert('保存成功！');parent.update();parent.CloseFloatDiv();");
             }
             if (!isSubMenu.Checked && !isDesktop.Checked)
             {
-                PageHelp.ResponseScript(this, default(PageHelp.MessageControlType), "alert('保存成功！');parent.update();parent.CloseFloatDiv();");                                      
+                PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "alert('保存成功！');parent.update();parent.CloseFloatDiv();");                                      
             }
          
         
@@ -249,7 +248,7 @@ namespace WebView
                 isDesktop.Checked = false;
                 isnotDesktop.Checked = true;
                 ddlParentTitle.SelectedValue = webr.Parent;
-                PageHelp.ResponseScript(this, default(PageHelp.MessageControlType), "document.getElementById('divParentTitle').style.display='block';");
+                PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "document.getElementById('divParentTitle').style.display='block';");
             }
             if (webr.Parent == "0" && webr.IsDesktop == "是")
             {
@@ -258,7 +257,7 @@ namespace WebView
                 isDesktop.Checked = true;
                 txtDesktopIoc.Text = webr.DesktopIcon;
                 isnotDesktop.Checked = false;
-                PageHelp.ResponseScript(this, default(PageHelp.MessageControlType), "document.getElementById('divDesktopIoc').style.display='block';");
+                PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "document.getElementById('divDesktopIoc').style.display='block';");
 
             }
             if (webr.Parent != "0" && webr.IsDesktop == "是")
@@ -269,7 +268,7 @@ namespace WebView
                 isDesktop.Checked = true;
                 isnotDesktop.Checked = false;
                 txtDesktopIoc.Text = webr.DesktopIcon;
-                PageHelp.ResponseScript(this, default(PageHelp.MessageControlType), "document.getElementById('divParentTitle').style.display='block';document.getElementById('divDesktopIoc').style.display='block';");
+                PageHelp.ResponseScript(this, PageHelp.MessageControlType.None, "document.getElementById('divParentTitle').style.display='block';document.getElementById('divDesktopIoc').style.display='block';");
             }
             if (webr.Parent == "0" && webr.IsDesktop == "否")
             {

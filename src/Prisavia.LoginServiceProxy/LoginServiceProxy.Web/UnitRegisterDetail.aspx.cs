@@ -32,7 +32,7 @@ namespace WebView
         {
             if (!string.IsNullOrEmpty(Request.QueryString["Id"]))
             {
-                this.BindData(Request.QueryString["Id"].ToString());
+                this.BindData(Request.QueryString["Id"]);
             }
         }
 
@@ -65,13 +65,13 @@ namespace WebView
         protected void SmartGridViewA1_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             sgvEmail.PageIndex = e.NewPageIndex;
-            BindData(Request.QueryString["Id"].ToString());
+            BindData(Request.QueryString["Id"]);
         }
         protected void sgvEmail_RowDataBound(object sender, GridViewRowEventArgs e)
         {
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                Label lb = (e.Row.FindControl("lbContent") as Label);
+                Label lb = e.Row.FindControl("lbContent") as Label;
                 if(lb.Text.Length>20)
                 {
                     lb.ToolTip = lb.Text;

@@ -264,8 +264,7 @@ namespace WebView
                 {
                     if (string.IsNullOrEmpty(_currentList[i].Code))
                     {
-                        List<HspPermResxEntity> list2 = _currentList;
-                        var child = list2.Find(xx => xx.Parent == _currentList[i].Id);
+                        var child = _currentList.Find(xx => xx.Parent == _currentList[i].Id);
 
                         if (child == null)
                             _currentList.RemoveAt(i--);
@@ -368,8 +367,7 @@ namespace WebView
                 {
                     if (string.IsNullOrEmpty(_currentList[i].Code))
                     {
-                        List<HspPermResxEntity> list2 = _currentList;
-                        var child = list2.Find(xx => xx.Parent == _currentList[i].Id);
+                        var child = _currentList.Find(xx => xx.Parent == _currentList[i].Id);
 
                         if (child == null)
                             _currentList.RemoveAt(i--);
@@ -454,8 +452,8 @@ namespace WebView
                 regEntity.HosCodeId = entity.Id;
                 regEntity.UnitRegisterId = GetRequestQueryString("Id");
 
-                al.AddRange(new object[] { entity });
-                al.AddRange(new object[] { regEntity });
+                al.Add(entity);
+                al.Add(regEntity);
             }
 
             al.AddRange(_currentList);

@@ -20,7 +20,7 @@ namespace  WebView
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            PageHelp.SetDialogDiv(this.Page);
+            PageHelp.SetDialogDiv(this);
 
             if (!IsPostBack)
             {

@@ -76,9 +76,8 @@ namespace WebView
                         txtCopyTo.Text = txtCopyTo.Text.Replace("；", ";");
                     }
                     string[] Strto = txtCopyTo.Text.Trim().Split(';');
-                    foreach (string str in Strto)
+                    foreach (string strSendto in Strto)
                     {
-                        string strSendto = str;
                         if (strSendto.Trim() == "")
                             continue;
                         MailAddress copyto = new MailAddress(strSendto);
@@ -111,8 +110,8 @@ namespace WebView
                 reg.Id = this.GetRequestQueryString("Id");
                 reg.ReplyState = "2";
                 ArrayList entityList = new ArrayList();
-                entityList.AddRange( new object[] {email1});
-                entityList.AddRange( new object[] { reg });
+                entityList.Add(email1);
+                entityList.Add(reg);
                 this.BaseProxy.UpdateList(entityList);
 
                 this.txtSendEmail.Text = "";

@@ -69,7 +69,7 @@ namespace WebView.Units
         /// </summary>
         protected void sgvUnits_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            string id;;
+            string id;
             if (e.CommandName.ToLower() == "change")
             {
                 id = e.CommandArgument.ToString();

@@ -148,8 +148,7 @@ namespace WebView.permisson
             }
             catch (Exception err)
             {
-                string msg = err.Message;
-                PageHelp.ShowMessage(this, PageHelp.MessageControlType.BODY, "出现错误:" + msg);
+                PageHelp.ShowMessage(this, PageHelp.MessageControlType.BODY, "出现错误:" + err.Message);
             }
         }
 

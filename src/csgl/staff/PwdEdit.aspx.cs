@@ -81,8 +81,7 @@ namespace WebView.staff
 					}
 					catch (Exception ex)
 					{
-						string str = ex.Message;
-						PageHelp.ShowMessage(this, PageHelp.MessageControlType.Alert, "更改失败！" + str);
+						PageHelp.ShowMessage(this, PageHelp.MessageControlType.Alert, "更改失败！" + ex.Message);
 					}
 
 				}

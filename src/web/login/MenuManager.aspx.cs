@@ -130,8 +130,7 @@ namespace WebView.login
                 }
                 catch (Exception Exp)
                 {
-                    string ex = Exp.Message;
-                    PageHelp.ShowMessage(this, PageHelp.MessageControlType.Success, "删除数据时出现错误：\r\n" +ex);
+                    PageHelp.ShowMessage(this, PageHelp.MessageControlType.Success, "删除数据时出现错误：\r\n" +Exp.Message);
                     return;
                 }
             }

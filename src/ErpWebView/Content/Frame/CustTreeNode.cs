@@ -61,7 +61,6 @@ namespace ErpWebView.Content.Frame
         /// </summary>
         public string Render()
         {
-            var str = "";
             if (!string.IsNullOrEmpty(this.Href))//如果连接不为空
             {
                 if (this.Href.Substring(0, 1) != "/")//如果不是 以"/"开头
@@ -99,7 +98,7 @@ namespace ErpWebView.Content.Frame
                                      
                     break;
             }
-            return str;
+            return "";
         }
     }
 }

@@ -115,7 +115,7 @@ namespace WebView
 			{
 				sr = new StaffRoleEntity();
 				sr.RoleId = this.ddlRole.SelectedValue;
-				sr.StaffId = this.lsbSName.Items[i].Value.ToString();
+				sr.StaffId = this.lsbSName.Items[i].Value;
 				srEntity.Add(sr);
 			}
 			// 过滤管理员
