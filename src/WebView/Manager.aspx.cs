@@ -59,31 +59,31 @@ namespace WebView
         /// </summary>
         public void BindData()
         {
-            DateTime dateBegin = DateTime.MinValue;
-            DateTime dateEnd = DateTime.MinValue;
-            DateTime dateKynd = DateTime.MinValue;
-            DateTime datyKynd1 = DateTime.MinValue;
+            DateTime inDateBegin = DateTime.MinValue;
+            DateTime inDateEnd = DateTime.MinValue;
+            DateTime outDateBegin = DateTime.MinValue;
+            DateTime outDateEnd = DateTime.MinValue;
             if (chkInDate.Checked)
             {
                 if (!string.IsNullOrEmpty(this.ccalInDate.Value))
-                    dateBegin = Convert.ToDateTime(this.ccalInDate.Value);
+                    inDateBegin = Convert.ToDateTime(this.ccalInDate.Value);
                 if (!string.IsNullOrEmpty(this.cclInDate.Value))
-                    dateEnd = Convert.ToDateTime(this.cclInDate.Value);
+                    inDateEnd = Convert.ToDateTime(this.cclInDate.Value);
             }
             if (chkOutDate.Checked)
             {
                 if (!string.IsNullOrEmpty(this.ccalOutDate.Value))
-                    dateKynd = Convert.ToDateTime(this.ccalOutDate.Value);
+                    outDateBegin = Convert.ToDateTime(this.ccalOutDate.Value);
                 if (!string.IsNullOrEmpty(this.cclOutDate.Value))
-                    datyKynd1 = Convert.ToDateTime(this.cclOutDate.Value);
+                    outDateEnd = Convert.ToDateTime(this.cclOutDate.Value);
             }
             Dictionary<string, object> parm = new Dictionary<string, object>();
             parm.Add("Code", this.txbCode.Text.Trim());
             parm.Add("Name", this.txbName.Text.Trim());
-            parm.Add("InDate", dateBegin);
-            parm.Add("InDate1", dateEnd);
-            parm.Add("OutDate", dateKynd);
-            parm.Add("OutDate1", datyKynd1);
+            parm.Add("InDate", inDateBegin);
+            parm.Add("InDate1", inDateEnd);
+            parm.Add("OutDate", outDateBegin);
+            parm.Add("OutDate1", outDateEnd);
             parm.Add("Unit", this.ddlUnit.SelectedValue);
             DataTable dt = GeneralFacadeProxy.GetStaff(parm);
             DataView dv = dt.DefaultView;
@@ -147,11 +147,11 @@ namespace WebView
                     return;
                 }
 
-                HspStaffEntity vRemoteEntity = new HspStaffEntity();
-                vRemoteEntity.Id = id;
-                vRemoteEntity.HitTestClip.ProcessMode = ProcessMode.Delete;
+                HspStaffEntity staffEntity = new HspStaffEntity();
+                staffEntity.Id = id;
+                staffEntity.HitTestClip.ProcessMode = ProcessMode.Delete;
 
-                BaseProxy.UpdateList(new object[] { vRemoteEntity });
+                BaseProxy.UpdateList(new object[] { staffEntity });
                 PageHelp.ShowMessage(this, PageHelp.MessageControlType.Hrefresh, "删除成功！");
                 BindData();
             }

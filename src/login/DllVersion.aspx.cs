@@ -36,8 +36,8 @@ namespace WebView.permission
         {
             try
             {
-                int tmpVersion = 0;
-                string tmpWebVersion ="";
+                int versionSum = 0;
+                string webVersion ="";
                 string fileType = "*.dll";
                 string path = Assembly.GetExecutingAssembly().CodeBase;
                 string folder = Path.GetDirectoryName(new Uri(path).LocalPath);
@@ -59,7 +59,7 @@ namespace WebView.permission
                         {
                             int part = 0;
                             int.TryParse(strVersion[j], out part);
-                            tmpVersion = tmpVersion + part;
+                            versionSum = versionSum + part;
                         }
                         dataTable.Rows.Add(
                             name,  
@@ -67,14 +67,14 @@ namespace WebView.permission
                             );
                         if (name.IndexOf("WebView") >= 0)
                         {
-                            tmpWebVersion = version;
+                            webVersion = version;
                         }
                     }
                 }
                 
                 
                 ViewState["dt"] =dataTable ;
-                lblVersion.Text = tmpWebVersion.Substring(0,tmpWebVersion.LastIndexOf(".")) +  "." + tmpVersion .ToString ();
+                lblVersion.Text = webVersion.Substring(0,webVersion.LastIndexOf(".")) +  "." + versionSum .ToString ();
             }
             catch (Exception)
             {

@@ -20,8 +20,8 @@ namespace WebView
                 InitParentTitle();
                 if (GetRequestQueryString("id") != null)
                 {
-                    string Id = GetRequestQueryString("id");
-                    Show(Id);
+                    string id = GetRequestQueryString("id");
+                    Show(id);
                 }
             }
         }
@@ -215,9 +215,9 @@ namespace WebView
             }
         }
 
-        public void Show(string _id)
+        public void Show(string id)
         {
-            HspPermResxEntity webr = MenuFacadeProxy.GetWebFromSetById(_id);
+            HspPermResxEntity webr = MenuFacadeProxy.GetWebFromSetById(id);
             ddlUnit.SelectedValue = webr.HosCode;
             InitSubsys();
             ddlSubsys.SelectedValue = webr.SubsysId;//保证两个下拉框相应的数据

@@ -170,10 +170,10 @@ namespace WebView
                 Label lb = dr.FindControl("lblId") as Label;
                 if (chkBox != null && lb != null && chkBox.Checked)
                 {
-                    RoleSubsysEntity da = new RoleSubsysEntity();
-                    da.Id = lb.Text.Trim();
-                    da.HitTestClip.ProcessMode = ProcessMode.Delete;
-                    deleteList.Add(da);
+                    RoleSubsysEntity roleSubsys = new RoleSubsysEntity();
+                    roleSubsys.Id = lb.Text.Trim();
+                    roleSubsys.HitTestClip.ProcessMode = ProcessMode.Delete;
+                    deleteList.Add(roleSubsys);
                 }
             }
             if (deleteList.Count > 0)

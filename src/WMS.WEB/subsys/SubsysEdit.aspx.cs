@@ -34,17 +34,17 @@ namespace WebView.subsys
 		public void BindData()
 		{
 			string id = GetRequestQueryString("Id");
-			Prisavia.Utilities.SubsystemEntity sube = GeneralFacadeProxy.GetSubsysById(id);
+			Prisavia.Utilities.SubsystemEntity subsys = GeneralFacadeProxy.GetSubsysById(id);
 
-			if (sube != null)
+			if (subsys != null)
 			{
-				this.txbCode.Text = sube.SubsysCode;
-				this.txbName.Text = sube.SubsysName;
-				this.txbPort.Text = sube.Port.ToString();
-				this.txbPath.Text = sube.RelativeFloder;
-				this.txbDetail.Text = sube.SubsysDetail;
-				this.ddlInstall.SelectedValue = sube.IsInstallDomain.ToString();
-				this.ddlState.SelectedValue = sube.State.ToString(); 
+				this.txbCode.Text = subsys.SubsysCode;
+				this.txbName.Text = subsys.SubsysName;
+				this.txbPort.Text = subsys.Port.ToString();
+				this.txbPath.Text = subsys.RelativeFloder;
+				this.txbDetail.Text = subsys.SubsysDetail;
+				this.ddlInstall.SelectedValue = subsys.IsInstallDomain.ToString();
+				this.ddlState.SelectedValue = subsys.State.ToString(); 
 			}
 
 		}
@@ -56,11 +56,11 @@ namespace WebView.subsys
 
 		protected void btnSave_Click(object sender, EventArgs e)
 		{
-			string Id = "";
+			string id = "";
 			if (GetRequestQueryString("Id") != null)
-				Id = GetRequestQueryString("Id");
+				id = GetRequestQueryString("Id");
 
-			if (GeneralFacadeProxy.IsUnique(Id, this.txbCode.Text.Trim()))
+			if (GeneralFacadeProxy.IsUnique(id, this.txbCode.Text.Trim()))
 			{
 				SubsystemEntity system = new SubsystemEntity();
 				if (GetRequestQueryString("Id") != null)

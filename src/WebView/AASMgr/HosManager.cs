@@ -186,11 +186,11 @@ namespace WebView
 
         private void QueryData()
         {
-            string MainHos = "";
-            string Hos = "";
-            if (this.chkMainHos.Checked) MainHos = this.txbMainHos.Text.Trim();
-            if (this.chkHos.Checked) Hos = this.txbHos.Text.Trim();
-            this.sgvList.DataSource = this.CallRemote(_ => new EntityFacade().GetHosRelate(MainHos, Hos, "", ""));
+            string mainHos = "";
+            string hos = "";
+            if (this.chkMainHos.Checked) mainHos = this.txbMainHos.Text.Trim();
+            if (this.chkHos.Checked) hos = this.txbHos.Text.Trim();
+            this.sgvList.DataSource = this.CallRemote(_ => new EntityFacade().GetHosRelate(mainHos, hos, "", ""));
             this.sgvList.DataBind();
         }
 

@@ -110,11 +110,11 @@ namespace WebView
                     if (match != null) resultList.Add(match);
                 }
 
-                List<HspPermResxEntity> resultList2 = new List<HspPermResxEntity>();
-                resultList2.AddRange(resultList);
-                resultList2.AddRange(GetParent(list, resultList, new List<HspPermResxEntity>()));
+                List<HspPermResxEntity> resultWithParents = new List<HspPermResxEntity>();
+                resultWithParents.AddRange(resultList);
+                resultWithParents.AddRange(GetParent(list, resultList, new List<HspPermResxEntity>()));
 
-                BindTree(resultList2.Distinct(), " ", "0", lsbSelect);
+                BindTree(resultWithParents.Distinct(), " ", "0", lsbSelect);
             }
 
             lsbMenu.Items.Clear();
@@ -405,9 +405,9 @@ namespace WebView
             var hospCode = txbHosCode.Text.Trim();
             if (txbHosCode.Enabled && !string.IsNullOrEmpty(hospCode))
             {
-                var list = GeneralFacadeProxy.GetUnitsById(hospCode);
+                var unit = GeneralFacadeProxy.GetUnitsById(hospCode);
 
-                if (list != null)
+                if (unit != null)
                 {
                     PageHelp.ShowMessage(this, PageHelp.MessageControlType.Client, "该单位编码已被使用！");
                     return;
@@ -470,9 +470,9 @@ namespace WebView
 
         private void UpdateList(List<HspPermResxEntity> list, List<HspPermResxEntity> resultList, string parentId, string newParentId)
         {
-            var item = list.Where(x => x.Parent == parentId);
+            var children = list.Where(x => x.Parent == parentId);
 
-            foreach (var x in item)
+            foreach (var x in children)
             {
                 var oldCode = x.Id;
                 x.HosCode = txbHosCode.Text.Trim();

@@ -133,22 +133,22 @@ namespace  WebView
         {
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                var label = e.Row.FindControl("lblRState") as Label;               
-                var isBegin =e.Row.FindControl("lblHTime") as Label;
-                if (label != null)
+                var replyStateLabel = e.Row.FindControl("lblRState") as Label;               
+                var handleTimeLabel =e.Row.FindControl("lblHTime") as Label;
+                if (replyStateLabel != null)
                 {
-                    if (label.Text == "1")
-                        label.Text = "未回复";
-                    if (label.Text == "2")
-                        label.Text = "已回复";
+                    if (replyStateLabel.Text == "1")
+                        replyStateLabel.Text = "未回复";
+                    if (replyStateLabel.Text == "2")
+                        replyStateLabel.Text = "已回复";
                 }
-                if (isBegin != null)
+                if (handleTimeLabel != null)
                 {          
-                    if (!string.IsNullOrEmpty(isBegin.Text))
+                    if (!string.IsNullOrEmpty(handleTimeLabel.Text))
                     {
-                        DateTime time = Convert.ToDateTime(isBegin.Text);
+                        DateTime time = Convert.ToDateTime(handleTimeLabel.Text);
                         if (time == DateTime.MinValue)
-                            isBegin.Text = "";
+                            handleTimeLabel.Text = "";
                     }
                 }
             }

@@ -31,10 +31,10 @@ namespace WebView
 
         private  void BindData(string id)
         {
-            UnitRegisterEntity UnitRegister = this.CallRemote(_ => new MenuDisFacade().GetRegister(id));
-            if (UnitRegister != null)
+            UnitRegisterEntity register = this.CallRemote(_ => new MenuDisFacade().GetRegister(id));
+            if (register != null)
             {
-                this.txtRecevieEmail.Text = UnitRegister.EMail;
+                this.txtRecevieEmail.Text = register.EMail;
             }
         }
 
@@ -60,12 +60,12 @@ namespace WebView
                 MailMessage mailMessage = new MailMessage();   //创建一个邮件对象
                 mailMessage.IsBodyHtml = true;
                 mailMessage.Priority = MailPriority.High;
-                MailAddress mailform = null;
+                MailAddress mailFrom = null;
                 if (!string.IsNullOrEmpty(txtSendName.Text.Trim()))
-                    mailform = new MailAddress(txtSendEmail.Text.Trim(), txtSendName.Text.Trim());
+                    mailFrom = new MailAddress(txtSendEmail.Text.Trim(), txtSendName.Text.Trim());
                 else
-                    mailform = new MailAddress(txtSendEmail.Text.Trim());
-                mailMessage.From = mailform;
+                    mailFrom = new MailAddress(txtSendEmail.Text.Trim());
+                mailMessage.From = mailFrom;
 
                 mailMessage.To.Add(txtRecevieEmail.Text.Trim());//接收邮件人   
 
@@ -93,24 +93,24 @@ namespace WebView
 
                 PageHelp.ShowMessage(this, PageHelp.MessageControlType.Alert, "邮件发送成功！");
 
-                RegEmailInfoEntity email1 = new RegEmailInfoEntity();
-                email1.UnitRegisterId = this.GetRequestQueryString("Id");
-                email1.Title = this.txtEmailTitle.Text.Trim();
-                email1.Content = this.txtContent.Text.Trim();
-                email1.SenderEmail = this.txtSendEmail.Text.Trim();
-                email1.CopyTo = this.txtCopyTo.Text.Trim();
-                email1.SendTime= GeneralMethod.CurrentSysDateTime;
-                email1.StaffId = this.StaffId;
-                email1.StaffName = this.StaffName;
-                email1.HosCode = this.HosCode;
-                email1.ServerUrl = this.ddlServerUrl.SelectedItem.Text.Trim();
+                RegEmailInfoEntity emailInfo = new RegEmailInfoEntity();
+                emailInfo.UnitRegisterId = this.GetRequestQueryString("Id");
+                emailInfo.Title = this.txtEmailTitle.Text.Trim();
+                emailInfo.Content = this.txtContent.Text.Trim();
+                emailInfo.SenderEmail = this.txtSendEmail.Text.Trim();
+                emailInfo.CopyTo = this.txtCopyTo.Text.Trim();
+                emailInfo.SendTime= GeneralMethod.CurrentSysDateTime;
+                emailInfo.StaffId = this.StaffId;
+                emailInfo.StaffName = this.StaffName;
+                emailInfo.HosCode = this.HosCode;
+                emailInfo.ServerUrl = this.ddlServerUrl.SelectedItem.Text.Trim();
 
                 //修改回复状态
                 UnitRegisterEntity reg = new UnitRegisterEntity();
                 reg.Id = this.GetRequestQueryString("Id");
                 reg.ReplyState = "2";
                 ArrayList entityList = new ArrayList();
-                entityList.Add(email1);
+                entityList.Add(emailInfo);
                 entityList.Add(reg);
                 this.BaseProxy.UpdateList(entityList);
 

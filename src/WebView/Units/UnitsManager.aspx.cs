@@ -43,15 +43,15 @@ namespace WebView.Units
         /// </summary>
         public void BindData()
         {
-            string Code = "";
-            string Name = "";
-            string propertyTmp = "";
-            string stateTmp = "";
-            if (chkCode.Checked) Code = txbCode.Text.Trim();
-            if (chkName.Checked) Name = txbName.Text.Trim();
-            if (chkProperty.Checked) propertyTmp = ddlProperty.SelectedValue;
-            if (chkState.Checked) stateTmp = ddlState.SelectedValue;
-            sgvUnits.DataSource = GeneralFacadeProxy.GetUnits(Code, Name, propertyTmp, stateTmp);
+            string code = "";
+            string name = "";
+            string property = "";
+            string state = "";
+            if (chkCode.Checked) code = txbCode.Text.Trim();
+            if (chkName.Checked) name = txbName.Text.Trim();
+            if (chkProperty.Checked) property = ddlProperty.SelectedValue;
+            if (chkState.Checked) state = ddlState.SelectedValue;
+            sgvUnits.DataSource = GeneralFacadeProxy.GetUnits(code, name, property, state);
             sgvUnits.DataBind();
         }
 
@@ -78,11 +78,11 @@ namespace WebView.Units
             if (e.CommandName.ToLower() == "use")
             {
                 id = e.CommandArgument.ToString();
-                HosCodeEntity vRemoteEntity = new HosCodeEntity();
-                vRemoteEntity.Id = id;
-                vRemoteEntity.State = "1";
+                HosCodeEntity unit = new HosCodeEntity();
+                unit.Id = id;
+                unit.State = "1";
 
-                EntityFacadeProxy.UpdateList(new object[] { vRemoteEntity });
+                EntityFacadeProxy.UpdateList(new object[] { unit });
 
                 PageHelp.ShowMessage(this, PageHelp.MessageControlType.Hrefresh, "操作成功！");
 
@@ -101,11 +101,11 @@ namespace WebView.Units
                     PageHelp.ShowMessage(this, PageHelp.MessageControlType.Hrefresh, "不能停用超级管理员所属单位！");
                     return;
                 }
-                HosCodeEntity vRemoteEntity = new HosCodeEntity();
-                vRemoteEntity.Id = id;
-                vRemoteEntity.State = "2";
+                HosCodeEntity unit = new HosCodeEntity();
+                unit.Id = id;
+                unit.State = "2";
 
-                EntityFacadeProxy.UpdateList(new object[] { vRemoteEntity });
+                EntityFacadeProxy.UpdateList(new object[] { unit });
 
                 PageHelp.ShowMessage(this, PageHelp.MessageControlType.Hrefresh, "操作成功！");
 

@@ -91,10 +91,10 @@ namespace WebView.department
         /// <param name="e"></param>
         protected void SmartGridViewA1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            string _id = e.CommandArgument.ToString();
+            string id = e.CommandArgument.ToString();
             if (e.CommandName == "Change")
             {
-                PageHelp.ShowDialogDiv(this, PageHelp.MessageControlType.None, base.WrapUrl("DeptSetup.aspx?id=" + _id), 800, 552, true);
+                PageHelp.ShowDialogDiv(this, PageHelp.MessageControlType.None, base.WrapUrl("DeptSetup.aspx?id=" + id), 800, 552, true);
             }
             if (e.CommandName == "Del")
             {
@@ -103,8 +103,8 @@ namespace WebView.department
                 {
                     foreach (HspStaffEntity item in list)
                     {
-                        List<Prisavia.Utilities.StaffDeptEntity> lst = GeneralFacadeProxy.GetAllStfDept();
-                        int i = lst.Where(p => p.DeptId == _id && p.StaffId == item.Id).Count();
+                        List<Prisavia.Utilities.StaffDeptEntity> staffDepts = GeneralFacadeProxy.GetAllStfDept();
+                        int i = staffDepts.Where(p => p.DeptId == id && p.StaffId == item.Id).Count();
                         if (i > 0)
                         {
                             PageHelp.ShowMessage(this, PageHelp.MessageControlType.None, "不能删除超级管理员所在的部门！");
@@ -112,13 +112,13 @@ namespace WebView.department
                         }
                     }
                 }
-                DataTable table = GeneralFacadeProxy.GetStaffByDeptId(_id, ddlUnit.SelectedValue);
+                DataTable table = GeneralFacadeProxy.GetStaffByDeptId(id, ddlUnit.SelectedValue);
                 if (table.Rows.Count > 0)
                     PageHelp.ShowMessage(this, PageHelp.MessageControlType.None, "请删除科室所属用户再删除科室！");
                 else
                 {
                     HspDepartmentEntity dept = new HspDepartmentEntity();
-                    dept.Id = _id;
+                    dept.Id = id;
                     dept.HitTestClip.ProcessMode = ProcessMode.Delete;
                     BaseProxy.UpdateList(new object[] { dept });
                     PageHelp.ShowMessage(this, PageHelp.MessageControlType.None, "删除成功！");

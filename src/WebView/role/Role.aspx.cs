@@ -78,14 +78,14 @@ namespace WebView.role
             if (e.CommandName == "Del")
             {
                // 超级管理员不允许删除
-               var staff = GeneralFacadeProxy.GetStaffByState(HosCode);
-               if (staff.Count>0)
+               var admins = GeneralFacadeProxy.GetStaffByState(HosCode);
+               if (admins.Count>0)
                {
                   
-                   foreach (var staffrole in staff)
+                   foreach (var admin in admins)
                    {
-                       var staffrolelist = GeneralFacadeProxy.GetAllStfRole();
-                       int count = staffrolelist.Where(item => item.StaffId == staffrole.Id && item.RoleId == id).Count();
+                       var staffRoleList = GeneralFacadeProxy.GetAllStfRole();
+                       int count = staffRoleList.Where(item => item.StaffId == admin.Id && item.RoleId == id).Count();
                        if (count > 0)
                        {
                            PageHelp.ShowMessage(this, PageHelp.MessageControlType.Box, "不能删除超级管理员角色！");
@@ -94,8 +94,8 @@ namespace WebView.role
                    }
                }
                 //角色已经分配了用户则不能删除，提示先删除员工角色
-                var count2 = GeneralFacadeProxy.GetStfRoleByRoleId(id);
-                if (count2.Rows.Count > 0)
+                var staffRoles = GeneralFacadeProxy.GetStfRoleByRoleId(id);
+                if (staffRoles.Rows.Count > 0)
                     PageHelp.ShowMessage(this, PageHelp.MessageControlType.Box, "请删除角色所属用户再删除角色！");
                 else
                 {

@@ -76,8 +76,8 @@ namespace WebView
             if (e.CommandName.ToLower() == "del")
             {
                 var id = e.CommandArgument.ToString();
-                var power = GeneralFacadeProxy.GetStateBySRId(id);
-                if (power == "101")
+                var state = GeneralFacadeProxy.GetStateBySRId(id);
+                if (state == "101")
                 {
                     PageHelp.ShowMessage(this, PageHelp.MessageControlType.Box, "不能删除超级管理员角色！");
 

@@ -55,7 +55,7 @@ namespace WebView.staff
 
 		protected void btnSave_Click(object sender, EventArgs e)
 		{
-			string txt = this.txbOPsw.Text.Trim();
+			string typedOldPsw = this.txbOPsw.Text.Trim();
 			string oldPsw = "";
 			HspStaffEntity staff = GeneralFacadeProxy.GetStaffById(this.ddlName.SelectedValue);
 			//获取密码进行比较
@@ -63,7 +63,7 @@ namespace WebView.staff
 			if (!string.IsNullOrEmpty(staff.Psw))
 				oldPsw = staff.Psw;
 
-			if (oldPsw == CommonFunction.ShaText(txt))
+			if (oldPsw == CommonFunction.ShaText(typedOldPsw))
 			{
 				if (this.txbPsw.Text.Trim() == this.txbCPsw.Text.Trim())
 				{

@@ -72,21 +72,21 @@ namespace WebView.login
         }
         public void BindData()
         {
-            string _Content="",_PContent="",_SubsysId="";
+            string name="",parentName="",subsysId="";
            
             if (chkName.Checked && txbName.Text.Trim() != "")
-                _Content = txbName.Text.Trim();
+                name = txbName.Text.Trim();
             if (chkPName.Checked && txbPName.Text.Trim() != "")
-                _PContent = txbPName.Text.Trim();
+                parentName = txbPName.Text.Trim();
             if (chkPName.Checked && txbPName.Text.Trim() =="" )
-                _PContent = "null";
+                parentName = "null";
 
             if (chkSubsys.Checked)
             {
-                _SubsysId = ddlSubsys.SelectedValue;
+                subsysId = ddlSubsys.SelectedValue;
                
             }
-            SmartGridViewA1.DataSource = GeneralFacadeProxy.QueryPerm(_SubsysId,_Content, _PContent,ddlUnit.SelectedValue );
+            SmartGridViewA1.DataSource = GeneralFacadeProxy.QueryPerm(subsysId,name, parentName,ddlUnit.SelectedValue );
             
             SmartGridViewA1.DataBind();
         }
@@ -120,11 +120,11 @@ namespace WebView.login
                 {
                     id = e.CommandArgument.ToString();
                     List<HspPermResxEntity> _list = new List<HspPermResxEntity>();
-                    HspPermResxEntity _HspPermResxEntity = new HspPermResxEntity();
-                    _HspPermResxEntity.Id = id;
-                    _HspPermResxEntity.HosCode = HosCode;
-                    _HspPermResxEntity.HitTestClip.ProcessMode = ProcessMode.Delete;
-                    _list.Add(_HspPermResxEntity);
+                    HspPermResxEntity menu = new HspPermResxEntity();
+                    menu.Id = id;
+                    menu.HosCode = HosCode;
+                    menu.HitTestClip.ProcessMode = ProcessMode.Delete;
+                    _list.Add(menu);
                     EntityFacadeProxy.DelHspPerm(_list, id);
                     BindData();
                 }

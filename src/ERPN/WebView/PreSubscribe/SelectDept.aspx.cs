@@ -101,14 +101,14 @@ namespace  WebView
         /// <param name="e"></param>
         protected void button_Click(object sender, EventArgs e)
         {
-            List<StaffDeptEntity> _aE = new List<StaffDeptEntity>();
+            List<StaffDeptEntity> staffDepts = new List<StaffDeptEntity>();
 
             for (int i = 0; i < lsbSName.Items.Count; i++)
             {
                 StaffDeptEntity _entity = new StaffDeptEntity();
                 _entity.DeptId = this.ddlDept.SelectedValue;
                 _entity.StaffId = this.lsbSName.Items[i].Value;
-                _aE.Add(_entity);
+                staffDepts.Add(_entity);
             }
 
             //先去掉非本单位的信息
@@ -117,20 +117,20 @@ namespace  WebView
             {
                 foreach (var item in staffList)
                 {                 
-                    List<string> _sList = this.EntityFacadeProxy.GetAdminDeptId(item.Id);              
-                    for (int i = 0; i < _sList.Count; i++)
+                    List<string> adminDeptIds = this.EntityFacadeProxy.GetAdminDeptId(item.Id);              
+                    for (int i = 0; i < adminDeptIds.Count; i++)
                     {
-                        var x = _aE.Where(t => t.StaffId == item.Id && t.DeptId == _sList[i]);
+                        var x = staffDepts.Where(t => t.StaffId == item.Id && t.DeptId == adminDeptIds[i]);
                         for (int j = 0; j < x.Count(); j++)
                         {
-                            _aE.Remove(x.ElementAt(j));
+                            staffDepts.Remove(x.ElementAt(j));
                         }
                     }
                 }
             }
 
             //先刪除再重新添加部门里的员工
-            this.EntityFacadeProxy.DelStfDeptByDeptId(this.ddlDept.SelectedValue, this.ddlUnit.SelectedValue, _aE);
+            this.EntityFacadeProxy.DelStfDeptByDeptId(this.ddlDept.SelectedValue, this.ddlUnit.SelectedValue, staffDepts);
 
             PageHelp.ResponseScript(this, PageHelp.MessageControlType.Common, "alert('添加成功！');");
         }

@@ -73,23 +73,23 @@ namespace ErpWebView.Content.Frame
             switch (this.Level)
             {
                 case 0:
-                    var idDictionary= "a" + this.Id;
-                    var ClassName1 = string.IsNullOrEmpty(this.ClassName) || this.ClassName.Contains("/")?"icon-rsgl":this.ClassName;//样式为空或含有/时 使用样式"icon-rsgl"
-                    RenderPrefix = "<li class=\"L1\"><a href=\"javascript:c(" + idDictionary + ");\" id=\"" + idDictionary + "\"><span class=\"" + HttpUtility.HtmlAttributeEncode(ClassName1) + "\">" + name + "</span></a></li>" + Environment.NewLine + ("   <ul id=\"" + idDictionary + "d\" style=\"display: none;\" class=\"U1\">" + Environment.NewLine);//添加本层 一行信息
+                    var elementId= "a" + this.Id;
+                    var iconClass = string.IsNullOrEmpty(this.ClassName) || this.ClassName.Contains("/")?"icon-rsgl":this.ClassName;//样式为空或含有/时 使用样式"icon-rsgl"
+                    RenderPrefix = "<li class=\"L1\"><a href=\"javascript:c(" + elementId + ");\" id=\"" + elementId + "\"><span class=\"" + HttpUtility.HtmlAttributeEncode(iconClass) + "\">" + name + "</span></a></li>" + Environment.NewLine + ("   <ul id=\"" + elementId + "d\" style=\"display: none;\" class=\"U1\">" + Environment.NewLine);//添加本层 一行信息
                     RenderSuffix = "    </ul>" + Environment.NewLine;
                     break;
                 case 1://目的就是为了 添加本层信息
                     if (this.Parent!=null)//当父节点不为null时候  
                     {
-                        var idDictionary2 = "a" + this.Parent.Id + Id;
+                        var childElementId = "a" + this.Parent.Id + Id;
                         if (Children.Count > 0)//如果本层存在下级数据
                         {
-                            RenderPrefix = "    <li class=\"L21\"><a href=\"javascript:c(" + idDictionary2 + ");\" id=\"" + idDictionary2 + "\"><span>" + name + "</span></a></li>" + Environment.NewLine + ("       <ul id=\"" + idDictionary2 + "d\" style=\"display: none;\">" + Environment.NewLine);
+                            RenderPrefix = "    <li class=\"L21\"><a href=\"javascript:c(" + childElementId + ");\" id=\"" + childElementId + "\"><span>" + name + "</span></a></li>" + Environment.NewLine + ("       <ul id=\"" + childElementId + "d\" style=\"display: none;\">" + Environment.NewLine);
                             RenderSuffix = "        </ul>" + Environment.NewLine;
                         }
                         else//没有下级数据
                         {
-                            RenderPrefix = "    <li class=\"L22\"><a href=\"" + href + "\" id=\"" + idDictionary2 + "\" target=\"Mframe\"><span>" + name + "</span></a></li>" + Environment.NewLine;
+                            RenderPrefix = "    <li class=\"L22\"><a href=\"" + href + "\" id=\"" + childElementId + "\" target=\"Mframe\"><span>" + name + "</span></a></li>" + Environment.NewLine;
                         }
                     }
                     break;

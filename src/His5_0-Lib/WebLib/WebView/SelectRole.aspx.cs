@@ -109,14 +109,14 @@ namespace WebView
 
 		protected void button_Click(object sender, EventArgs e)
 		{
-			List<StaffRoleEntity> srEntity = new List<StaffRoleEntity>();
+			List<StaffRoleEntity> staffRoles = new List<StaffRoleEntity>();
 			StaffRoleEntity sr;		
 			for (int i = 0; i < this.lsbSName.Items.Count; i++)
 			{
 				sr = new StaffRoleEntity();
 				sr.RoleId = this.ddlRole.SelectedValue;
 				sr.StaffId = this.lsbSName.Items[i].Value;
-				srEntity.Add(sr);
+				staffRoles.Add(sr);
 			}
 			// 过滤管理员
 			List<HspStaffEntity> staffList = GeneralFacadeProxy.GetStaffByState(this.HosCode);
@@ -124,13 +124,13 @@ namespace WebView
 			{
 				foreach (HspStaffEntity staff in staffList)
 				{
-					List<string> _sList = GeneralFacadeProxy.GetAdminRoleId(staff.Id); // 获取设置为管理员的角色ID
-					for (int i = 0; i < _sList.Count; i++)
+					List<string> adminRoleIds = GeneralFacadeProxy.GetAdminRoleId(staff.Id); // 获取设置为管理员的角色ID
+					for (int i = 0; i < adminRoleIds.Count; i++)
 					{
-						var dellist = srEntity.Where(x => x.StaffId == staff.Id && x.RoleId == _sList[i]);
+						var dellist = staffRoles.Where(x => x.StaffId == staff.Id && x.RoleId == adminRoleIds[i]);
 						for (int p = 0; p < dellist.Count(); p++)
 						{
-							srEntity.Remove(dellist.ElementAt(p));
+							staffRoles.Remove(dellist.ElementAt(p));
 						}
 					}
 				}
@@ -140,7 +140,7 @@ namespace WebView
 			para.Add("RoleId", this.ddlRole.SelectedValue);
 			para.Add("DeptId", this.ddlDept.SelectedValue);
 			para.Add("HosCode", this.ddlUnit.SelectedValue);
-			para.Add("srList", srEntity);
+			para.Add("srList", staffRoles);
 
 			GeneralFacadeProxy.DelStfRoleByRoleDept(para);
 			PageHelp.ResponseScript(this, PageHelp.MessageControlType.Alert, "alert('保存成功！');");

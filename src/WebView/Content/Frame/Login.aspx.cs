@@ -42,12 +42,12 @@ namespace WebView.Content.Frame
             ddlHosCode.DataBind();
 
             //子系统下拉框绑定
-            var SubSysList = this.CallRemote(_ => new GeneralFacade().GetSubsysInfo(null, null, "ERP", 1));
-            foreach (SubsystemEntity subsys in SubSysList)
+            var subSysList = this.CallRemote(_ => new GeneralFacade().GetSubsysInfo(null, null, "ERP", 1));
+            foreach (SubsystemEntity subsys in subSysList)
             {
                 subsys.SubsysCode = subsys.Id + ";" + subsys.SubsysCode;
             }
-            ddlSystem.DataSource = SubSysList;
+            ddlSystem.DataSource = subSysList;
             ddlSystem.DataTextField = "SubsysName";
             ddlSystem.DataValueField = "SubsysCode";
             ddlSystem.DataBind();
@@ -186,10 +186,10 @@ namespace WebView.Content.Frame
 
         private void Alert(string msg)
         {
-            string Script = "<script language=\"javascript\" type=\"text/javascript\"> " + Environment.NewLine;
-            Script += "alert(\"" + msg + "\");" + Environment.NewLine;
-            Script += "</script>" + Environment.NewLine;
-            ClientScript.RegisterClientScriptBlock(GetType(), "AlertMessage", Script);
+            string script = "<script language=\"javascript\" type=\"text/javascript\"> " + Environment.NewLine;
+            script += "alert(\"" + msg + "\");" + Environment.NewLine;
+            script += "</script>" + Environment.NewLine;
+            ClientScript.RegisterClientScriptBlock(GetType(), "AlertMessage", script);
         }
     }
 }

@@ -138,25 +138,25 @@ namespace WebView.Content.Frame
                     Session["{6E467686-7E77-4F0E-9D9D-3029F1042F63}SubsystemCode"] = ddlSystem.SelectedItem.Value.Split(';')[1];
                     Session["{B0841F1D-CFF8-4026-86CD-6CA37C2D445C}SubsystemName"] = ddlSystem.SelectedItem.Text;
                     //保存角色权限
-                    DataTable tleRole = PermissionFacadeProxy.GetRolePerms("", Session["{ACC90405-88B9-4b08-A2B6-CF575344CB50}RoleId"] as string, Session["{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode"] as string);
+                    DataTable permDt = PermissionFacadeProxy.GetRolePerms("", Session["{ACC90405-88B9-4b08-A2B6-CF575344CB50}RoleId"] as string, Session["{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode"] as string);
                     //保存系统权限
-                    DataTable tleSys = PermissionFacadeProxy.GetAllPerms("", Session["{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode"] as string);
-                    int sUms = tleSys.Rows.Count, alCount = tleRole.Rows.Count;
-                    List<string> userSys = new List<string>();
-                    for (int i = 0; i < sUms; i++)
+                    DataTable allPermDt = PermissionFacadeProxy.GetAllPerms("", Session["{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode"] as string);
+                    int allRows = allPermDt.Rows.Count, permRows = permDt.Rows.Count;
+                    List<string> allPerms = new List<string>();
+                    for (int i = 0; i < allRows; i++)
                     {
-                        string code = tleSys.Rows[i]["Code"].ToString();
-                        if (code != "")
-                            userSys.Add(code);
+                        string permCode = allPermDt.Rows[i]["Code"].ToString();
+                        if (permCode != "")
+                            allPerms.Add(permCode);
                     }
                     List<string> userPerms = new List<string>();
-                    for (int j = 0; j < alCount; j++)
+                    for (int j = 0; j < permRows; j++)
                     {
-                        string code1 = tleRole.Rows[j]["Code"].ToString();
-                        if (code1 != "")
-                            userPerms.Add(code1);
+                        string permCode = permDt.Rows[j]["Code"].ToString();
+                        if (permCode != "")
+                            userPerms.Add(permCode);
                     }
-                    Session["{88333215-E188-4a7d-B587-4803726562E8}AllPerm"] = userSys;
+                    Session["{88333215-E188-4a7d-B587-4803726562E8}AllPerm"] = allPerms;
                     Session["{F9F330FB-D096-43d1-8E8E-65285C39AB56}UserPerm"] = userPerms;
                     Response.Redirect("Main.aspx");
                 }

@@ -42,36 +42,36 @@ namespace WebView
         public void BindData()
         {
             string id = GetRequestQueryString("id");
-            HspStaffEntity SE = GeneralFacadeProxy.GetStaffById(id);
-            if (SE != null)
+            HspStaffEntity staff = GeneralFacadeProxy.GetStaffById(id);
+            if (staff != null)
             {
                 #region 页面绑定数据
-                txbEmpTitle.Text = SE.EmpTitle;
-                txbEmpPosit.Text = SE.EmpPosit;
-                if (SE.InDate != DateTime.MinValue)
-                    ccalInDate.Value = SE.InDate.ToString();
-                if (SE.OutDate != DateTime.MinValue)
-                    ccalOutDate.Value = SE.OutDate.ToString();
-                txbProfType.Text = SE.ProfType;
-                txbOrderNum.Text = SE.OrderNum.ToString();
-                txbName.Text = SE.Name;
-                txbCode.Text = SE.Code;
-                txbOCode.Text = SE.Code;
-                txbPYCode.Text = SE.PYCode;
+                txbEmpTitle.Text = staff.EmpTitle;
+                txbEmpPosit.Text = staff.EmpPosit;
+                if (staff.InDate != DateTime.MinValue)
+                    ccalInDate.Value = staff.InDate.ToString();
+                if (staff.OutDate != DateTime.MinValue)
+                    ccalOutDate.Value = staff.OutDate.ToString();
+                txbProfType.Text = staff.ProfType;
+                txbOrderNum.Text = staff.OrderNum.ToString();
+                txbName.Text = staff.Name;
+                txbCode.Text = staff.Code;
+                txbOCode.Text = staff.Code;
+                txbPYCode.Text = staff.PYCode;
                 txbPsw.Attributes.Add("value", "sdfsdf");
-                txbWBCode.Text = SE.WBCode;
-                txbCusCode.Text = SE.CusCode;
-                txbCusCode2.Text = SE.CusCode2;
-                txbStdCode.Text = SE.StdCode;
-                ddlState.SelectedValue = SE.State.ToString();
-                ddlSex.SelectedValue = SE.Sex.ToString();
-                fckIntro.Value = SE.Introduction;
-                ddlUnit.SelectedValue = SE.HosCode;
-                ddlIsHosAdmin.SelectedValue = SE.IsHosAdmin.ToString();//是否管理员
-                if (!string.IsNullOrEmpty(SE.Pic))
+                txbWBCode.Text = staff.WBCode;
+                txbCusCode.Text = staff.CusCode;
+                txbCusCode2.Text = staff.CusCode2;
+                txbStdCode.Text = staff.StdCode;
+                ddlState.SelectedValue = staff.State.ToString();
+                ddlSex.SelectedValue = staff.Sex.ToString();
+                fckIntro.Value = staff.Introduction;
+                ddlUnit.SelectedValue = staff.HosCode;
+                ddlIsHosAdmin.SelectedValue = staff.IsHosAdmin.ToString();//是否管理员
+                if (!string.IsNullOrEmpty(staff.Pic))
                 {
-                    txbPicPath.Text = SE.Pic;
-                    lblPicPath.Text = "照片文件名：" + SE.Pic.Substring(SE.Pic.LastIndexOf('\\') + 1);
+                    txbPicPath.Text = staff.Pic;
+                    lblPicPath.Text = "照片文件名：" + staff.Pic.Substring(staff.Pic.LastIndexOf('\\') + 1);
                 }
                 else
                     lblPicPath.Text = "照片文件名：";
@@ -101,62 +101,62 @@ namespace WebView
                 return;
             }
             #endregion
-            HspStaffEntity stte = new HspStaffEntity();
+            HspStaffEntity staffEntity = new HspStaffEntity();
             //将参数的Id值赋给实体类的Id值
             if (!string.IsNullOrEmpty(GetRequestQueryString("id")))
             {
-                stte.Id = GetRequestQueryString("id");
+                staffEntity.Id = GetRequestQueryString("id");
             }
             //将页面的数据给实体类的数据     
-            stte.EmpTitle = txbEmpTitle.Text.Trim();
-            stte.EmpPosit = txbEmpPosit.Text.Trim();
+            staffEntity.EmpTitle = txbEmpTitle.Text.Trim();
+            staffEntity.EmpPosit = txbEmpPosit.Text.Trim();
             if (string.IsNullOrEmpty(GetRequestQueryString("id")))
-                stte.Psw = CommonFunction.ShaText(txbPsw.Text.Trim());
-            stte.InDate = Convert.ToDateTime(ccalInDate.Value);
+                staffEntity.Psw = CommonFunction.ShaText(txbPsw.Text.Trim());
+            staffEntity.InDate = Convert.ToDateTime(ccalInDate.Value);
             if (ccalOutDate.Value != "")
             {
                 if (Convert.ToDateTime(ccalOutDate.Value) != DateTime.MinValue)
-                    stte.OutDate = Convert.ToDateTime(ccalOutDate.Value);
+                    staffEntity.OutDate = Convert.ToDateTime(ccalOutDate.Value);
             }
             if (txbOrderNum.Text.Trim() != "")
             {
                 if (Convert.ToInt32(txbOrderNum.Text.Trim()) == 0)
                 {
-                    stte.OrderNum = 1;
-                    stte.OrderNum = 0;
+                    staffEntity.OrderNum = 1;
+                    staffEntity.OrderNum = 0;
                 }
                 else
                 {
-                    stte.OrderNum = Convert.ToInt32(txbOrderNum.Text.Trim());
+                    staffEntity.OrderNum = Convert.ToInt32(txbOrderNum.Text.Trim());
                 }
             }
             else
-                stte.OrderNum = 999;
-            stte.ProfType = txbProfType.Text.Trim();
-            stte.Name = txbName.Text.Trim();
-            stte.Code = txbCode.Text.Trim();
-            stte.HosCode = ddlUnit.SelectedValue;
-            stte.PYCode = txbPYCode.Text.Trim();
-            stte.WBCode = txbWBCode.Text.Trim();
-            stte.CusCode = txbCusCode.Text.Trim();
-            stte.CusCode2 = txbCusCode2.Text.Trim();
-            stte.StdCode = txbStdCode.Text.Trim();
-            stte.Pic = txbPicPath.Text.Trim();
-            stte.Introduction = fckIntro.Value;
+                staffEntity.OrderNum = 999;
+            staffEntity.ProfType = txbProfType.Text.Trim();
+            staffEntity.Name = txbName.Text.Trim();
+            staffEntity.Code = txbCode.Text.Trim();
+            staffEntity.HosCode = ddlUnit.SelectedValue;
+            staffEntity.PYCode = txbPYCode.Text.Trim();
+            staffEntity.WBCode = txbWBCode.Text.Trim();
+            staffEntity.CusCode = txbCusCode.Text.Trim();
+            staffEntity.CusCode2 = txbCusCode2.Text.Trim();
+            staffEntity.StdCode = txbStdCode.Text.Trim();
+            staffEntity.Pic = txbPicPath.Text.Trim();
+            staffEntity.Introduction = fckIntro.Value;
             if (!string.IsNullOrEmpty(GetRequestQueryString("id")))
             {
                 HspStaffEntity staff = GeneralFacadeProxy.GetStaffById(GetRequestQueryString("id"));
                 if (staff.State == 101)
-                    stte.State = 101;
+                    staffEntity.State = 101;
                 else
-                    stte.State = Convert.ToInt32(ddlState.SelectedValue);
+                    staffEntity.State = Convert.ToInt32(ddlState.SelectedValue);
             }
             else
-                stte.State = Convert.ToInt32(ddlState.SelectedValue);
-            stte.Sex = Convert.ToInt32(ddlSex.SelectedValue);
-            stte.IsHosAdmin = 1;
-            stte.IsHosAdmin = Convert.ToInt32(ddlIsHosAdmin.SelectedValue);
-            BaseProxy.UpdateList(new object[] { stte });
+                staffEntity.State = Convert.ToInt32(ddlState.SelectedValue);
+            staffEntity.Sex = Convert.ToInt32(ddlSex.SelectedValue);
+            staffEntity.IsHosAdmin = 1;
+            staffEntity.IsHosAdmin = Convert.ToInt32(ddlIsHosAdmin.SelectedValue);
+            BaseProxy.UpdateList(new object[] { staffEntity });
 
             Response.Write("<script language='javascript'>alert('保存成功！');parent.update();parent.CloseFloatDiv();</script>");
         }
@@ -170,10 +170,10 @@ namespace WebView
                 System.Web.HttpPostedFile hf = hfc[0];
                 if (!string.IsNullOrEmpty(hf.FileName))
                 {
-                    string aa = System.Web.HttpContext.Current.Server.MapPath("UpDataFile");
-                    if (!System.IO.Directory.Exists(aa))
+                    string uploadFolder = System.Web.HttpContext.Current.Server.MapPath("UpDataFile");
+                    if (!System.IO.Directory.Exists(uploadFolder))
                     {
-                        System.IO.Directory.CreateDirectory(aa);
+                        System.IO.Directory.CreateDirectory(uploadFolder);
                     }
                     string filesuffix = hf.FileName.Substring(hf.FileName.LastIndexOf('.') + 1);//文件后缀
                     if (Array.IndexOf(new[] { "jpg", "jpeg", "gif", "png", "bmp" }, filesuffix.ToLower()) < 0)//只保存图片，其他文件可能被服务器执行
@@ -184,12 +184,12 @@ namespace WebView
                         return;
                     }
                     string fileName = hf.FileName.Substring(hf.FileName.LastIndexOf('\\') + 1);//获取文件名
-                    string fileNmae = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + "." + filesuffix;//获取文件名
-                    string sSavePath = System.IO.Path.Combine(aa, fileNmae);
+                    string savedFileName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + "." + filesuffix;//获取文件名
+                    string sSavePath = System.IO.Path.Combine(uploadFolder, savedFileName);
                     hf.SaveAs(sSavePath);
 
-                    txbPicPath.Text = fileNmae;
-                    lblPicPath.Text = "原文件名为：" + fileName + "；上传后文件名为：" + fileNmae;
+                    txbPicPath.Text = savedFileName;
+                    lblPicPath.Text = "原文件名为：" + fileName + "；上传后文件名为：" + savedFileName;
                     if (GetRequestQueryString("id") != null)
                     {
                         PageHelp.ResponseScript(this, PageHelp.MessageControlType.Custom,
@@ -216,11 +216,11 @@ namespace WebView
             if (GetRequestQueryString("Id") != null)
             {
                 
-                HspStaffEntity stte = new HspStaffEntity();
-                stte.Id = GetRequestQueryString("Id");
-                stte.Psw = CommonFunction.ShaText("123");
-                stte.HosCode = ddlUnit.SelectedValue;
-                EntityFacadeProxy.UpdateHspStaff(stte);
+                HspStaffEntity staffEntity = new HspStaffEntity();
+                staffEntity.Id = GetRequestQueryString("Id");
+                staffEntity.Psw = CommonFunction.ShaText("123");
+                staffEntity.HosCode = ddlUnit.SelectedValue;
+                EntityFacadeProxy.UpdateHspStaff(staffEntity);
                 PageHelp.ShowMessage(this, PageHelp.MessageControlType.Custom, "重置密码成功！初始化密码为\"123\"");
             }
         }

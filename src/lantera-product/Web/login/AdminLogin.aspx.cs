@@ -172,23 +172,23 @@ namespace WebView.login
                     else
                         Session["{B1424016-F755-4223-9388-2C7FE92172CE}IsAdmin"] = false;
 
-                    DataTable allPermdt = this.PermissionFacadeProxy.GetRolePerms(PermissionType, RoleId, HosCode);
-                    DataTable permdt = this.PermissionFacadeProxy.GetAllPerms(PermissionType, HosCode);
+                    DataTable permDt = this.PermissionFacadeProxy.GetRolePerms(PermissionType, RoleId, HosCode);
+                    DataTable allPermDt = this.PermissionFacadeProxy.GetAllPerms(PermissionType, HosCode);
 
-                    int permdtLength = permdt.Rows.Count;
-                    int allPermdtLength = allPermdt.Rows.Count;
+                    int allRows = allPermDt.Rows.Count;
+                    int permRows = permDt.Rows.Count;
                     List<string> allPerm = new List<string>();
-                    for (int i = 0; i < permdtLength; i++)
+                    for (int i = 0; i < allRows; i++)
                     {
-                        string code = permdt.Rows[i]["Code"].ToString();
+                        string code = allPermDt.Rows[i]["Code"].ToString();
                         if (code != "")
                             allPerm.Add(code);
                     }
 
                     List<string> userPerm = new List<string>();
-                    for (int i = 0; i < allPermdtLength; i++)
+                    for (int i = 0; i < permRows; i++)
                     {
-                        string code = allPermdt.Rows[i]["Code"].ToString();
+                        string code = permDt.Rows[i]["Code"].ToString();
                         if (code != "")
                             userPerm.Add(code);
                     }

@@ -59,8 +59,8 @@ namespace WebView.Units
             }
             else
             {
-                var hosCodeEntity1 = GeneralFacadeProxy.GetUnitsById(txbCode.Text.Trim());
-                if (hosCodeEntity1 != null||txbCode.Text.Trim()=="5282000001")
+                var existingUnit = GeneralFacadeProxy.GetUnitsById(txbCode.Text.Trim());
+                if (existingUnit != null||txbCode.Text.Trim()=="5282000001")
                 {
                     PageHelp.ShowMessage(this, PageHelp.MessageControlType.None, "该单位编码已被使用！");
                     return;

@@ -75,8 +75,8 @@ namespace WebView.login
                     if (string.IsNullOrEmpty(HosCode))
                     {
 
-                        var cookieUser1 = CookieHelp.CookieLoad("{99533DB4-D449-4c48-9110-B7F9FDD0004D}AdminLogin", "{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode");
-                        if (string.IsNullOrEmpty(cookieUser1.KeyValues))
+                        var cookieUser = CookieHelp.CookieLoad("{99533DB4-D449-4c48-9110-B7F9FDD0004D}AdminLogin", "{4080A97F-B7B5-4061-8422-62A0928E7E86}HosCode");
+                        if (string.IsNullOrEmpty(cookieUser.KeyValues))
                         {
                             Response.Write("请设置单位编码！");
                             Response.End();
@@ -139,21 +139,21 @@ namespace WebView.login
             if (dt.Rows.Count != 0)
             {
                 UserName.Text = dt.Rows[0][0].ToString();
-                DataTable dt2 = GeneralFacadeProxy.GetStfDeptsByCode(UserCode.Text.Trim(), ddlHos.SelectedValue);
-                for (int i = 0; i < dt2.Rows.Count; i++)
+                DataTable dtDepts = GeneralFacadeProxy.GetStfDeptsByCode(UserCode.Text.Trim(), ddlHos.SelectedValue);
+                for (int i = 0; i < dtDepts.Rows.Count; i++)
                 {
                     ListItem item = new ListItem();
-                    item.Value = dt2.Rows[i]["Id"].ToString() + ";" + dt2.Rows[i]["Code"].ToString();
-                    item.Text = dt2.Rows[i]["Name"].ToString();
+                    item.Value = dtDepts.Rows[i]["Id"].ToString() + ";" + dtDepts.Rows[i]["Code"].ToString();
+                    item.Text = dtDepts.Rows[i]["Name"].ToString();
                     ddlDept.Items.Add(item);
                 }
                 ddlDept.DataBind();
-                DataTable dt3 = GeneralFacadeProxy.GetStfRoleByCode(UserCode.Text.Trim(), ddlHos.SelectedValue);
-                for (int i = 0; i < dt3.Rows.Count; i++)
+                DataTable dtRole = GeneralFacadeProxy.GetStfRoleByCode(UserCode.Text.Trim(), ddlHos.SelectedValue);
+                for (int i = 0; i < dtRole.Rows.Count; i++)
                 {
                     ListItem item = new ListItem();
-                    item.Value = dt3.Rows[i]["Id"].ToString() + ";" + dt3.Rows[i]["Code"].ToString();
-                    item.Text = dt3.Rows[i]["Name"].ToString();
+                    item.Value = dtRole.Rows[i]["Id"].ToString() + ";" + dtRole.Rows[i]["Code"].ToString();
+                    item.Text = dtRole.Rows[i]["Name"].ToString();
                     ddlRole.Items.Add(item);
                 }
                 ddlRole.DataBind();
@@ -195,36 +195,36 @@ namespace WebView.login
                     Session["{6E467686-7E77-4F0E-9D9D-3029F1042F63}SubsystemCode"] = ddlSystem.SelectedItem.Value.Split(';')[1];
                     Session["{B0841F1D-CFF8-4026-86CD-6CA37C2D445C}SubsystemName"] = ddlSystem.SelectedItem.Text;
 
-                    DataTable dtDept = new DataTable();
+                    DataTable permDt = new DataTable();
                     if (!staffPerm)
                     {
-                        dtDept = PermissionFacadeProxy.GetRolePerms(PermissionType, RoleId, HosCode);
+                        permDt = PermissionFacadeProxy.GetRolePerms(PermissionType, RoleId, HosCode);
                     }
                     else
                     {
-                        dtDept = PermissionFacadeProxy.GetStaffPerms(PermissionType,StaffId, HosCode);
-                        if (dtDept.Rows.Count == 0)
+                        permDt = PermissionFacadeProxy.GetStaffPerms(PermissionType,StaffId, HosCode);
+                        if (permDt.Rows.Count == 0)
                         {
-                            dtDept.Clear();
-                            dtDept = PermissionFacadeProxy.GetRolePerms(PermissionType, RoleId, HosCode);
+                            permDt.Clear();
+                            permDt = PermissionFacadeProxy.GetRolePerms(PermissionType, RoleId, HosCode);
                         }
                     }
-                    DataTable dt = PermissionFacadeProxy.GetAllPerms(PermissionType, HosCode);
-                    int countAllDept = dt.Rows.Count;
-                    int countUserDept = dtDept.Rows.Count;
+                    DataTable allPermDt = PermissionFacadeProxy.GetAllPerms(PermissionType, HosCode);
+                    int allRows = allPermDt.Rows.Count;
+                    int permRows = permDt.Rows.Count;
                     List<string> allPerm = new List<string>();
-                    for (int i = 0; i < countAllDept; i++)
+                    for (int i = 0; i < allRows; i++)
                     {
-                        string fullName = dt.Rows[i]["Code"].ToString();
-                        if (fullName != "")
-                            allPerm.Add(fullName);
+                        string permCode = allPermDt.Rows[i]["Code"].ToString();
+                        if (permCode != "")
+                            allPerm.Add(permCode);
                     }
                     List<string> userPerm = new List<string>();
-                    for (int i = 0; i < countUserDept; i++)
+                    for (int i = 0; i < permRows; i++)
                     {
-                        string fullName = dtDept.Rows[i]["Code"].ToString();
-                        if (fullName != "")
-                            userPerm.Add(fullName);
+                        string permCode = permDt.Rows[i]["Code"].ToString();
+                        if (permCode != "")
+                            userPerm.Add(permCode);
                     }
                     Session["{88333215-E188-4a7d-B587-4803726562E8}AllPerm"] = allPerm;
                     Session["{F9F330FB-D096-43d1-8E8E-65285C39AB56}UserPerm"] = userPerm;
