@@ -387,12 +387,12 @@ namespace WebView
         /// <summary>
         /// 维护医院信息
         /// </summary>
-        /// <param name="_hosCode"></param>
-        public void UpdateUnits(HosCodeEntity _hosCode)
+        /// <param name="unit"></param>
+        public void UpdateUnits(HosCodeEntity unit)
         {
             base.BaseProxy.UpdateList(new object[]
 			{
-				_hosCode
+				unit
 			});
         }
 

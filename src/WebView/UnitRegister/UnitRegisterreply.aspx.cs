@@ -75,8 +75,8 @@ namespace WebView
                     {
                         txtCopyTo.Text = txtCopyTo.Text.Replace("；", ";");
                     }
-                    string[] Strto = txtCopyTo.Text.Trim().Split(';');
-                    foreach (string strSendto in Strto)
+                    string[] addresses = txtCopyTo.Text.Trim().Split(';');
+                    foreach (string strSendto in addresses)
                     {
                         if (strSendto.Trim() == "")
                             continue;
