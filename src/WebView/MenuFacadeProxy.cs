@@ -38,8 +38,7 @@ namespace WebView
         /// </summary>
         public List<HspPermResxEntity> GetWebFromSet(string subsysId, string hosCode)
         {
-            var list = BaseProxy.Execute(_ => new GeneralFacade().GetWebFromSet(null, subsysId, hosCode));
-            return list;
+            return BaseProxy.Execute(_ => new GeneralFacade().GetWebFromSet(null, subsysId, hosCode));
         }
 
         /// <summary>
@@ -54,8 +53,7 @@ namespace WebView
             cond.MethodName = "GetWebFromSetByRoleId";
             cond.Parameters.Add(new Parameter("RoleId", roleId));
             cond.Parameters.Add(new Parameter("SubSysId", subSysid));
-            List<WebFromSetEntity> list = this.BaseFactory.Invoke<List<WebFromSetEntity>>(cond);
-            return list;
+            return this.BaseFactory.Invoke<List<WebFromSetEntity>>(cond);
         }
 
         public List<WebFromSetEntity> GetWebFromSetByStaffId(string staffId,
@@ -67,8 +65,7 @@ namespace WebView
             cond.MethodName = "GetWebFromSetByStaffId";
             cond.Parameters.Add(new Parameter("StaffId", staffId));
             cond.Parameters.Add(new Parameter("SubSysId", subSysid));
-            List<WebFromSetEntity> list = this.BaseFactory.Invoke<List<WebFromSetEntity>>(cond);
-            return list;
+            return this.BaseFactory.Invoke<List<WebFromSetEntity>>(cond);
         }
 
         /// <summary>
@@ -81,8 +78,7 @@ namespace WebView
             cond.TypeName = typeof(GeneralFacade).FullName;
             cond.MethodName = "IsTabControl";
             cond.Parameters.Add(new Parameter("Id", id));
-            bool result = this.BaseFactory.Invoke<bool>(cond);
-            return result;
+            return this.BaseFactory.Invoke<bool>(cond);
         }
 
         /// <summary>
@@ -96,8 +92,7 @@ namespace WebView
             cond.TypeName = typeof(GeneralFacade).FullName;
             cond.MethodName = "GetWebFromSetById";
             cond.Parameters.Add(new Parameter("Id", _id));
-            HspPermResxEntity result = this.BaseFactory.Invoke<HspPermResxEntity>(cond);
-            return result;
+            return this.BaseFactory.Invoke<HspPermResxEntity>(cond);
         }
 
         /// <summary>

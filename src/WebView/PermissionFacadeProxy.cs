@@ -24,9 +24,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
             cond.Parameters.Add(new Parameter("isErp",isErp));
 
-            List<RoleEntity> result = BaseFactory.Invoke<List<RoleEntity>>(cond);
 
-            return result;
+            return BaseFactory.Invoke<List<RoleEntity>>(cond);
         }
 
         public List<RoleEntity> GetRoles(string type, string userCode, string hosCode)
@@ -47,9 +46,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
             cond.Parameters.Add(new Parameter("isErp",isErp));
 
-            StaffEntity result = BaseFactory.Invoke<StaffEntity>(cond);
 
-            return result;
+            return BaseFactory.Invoke<StaffEntity>(cond);
         }
 
         public StaffEntity CheckPsw(string type, string userCode, string passWord, string hosCode)
@@ -69,9 +67,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
             cond.Parameters.Add(new Parameter("isErp",isErp));
 
-            StaffEntity result = BaseFactory.Invoke<StaffEntity>(cond);
 
-            return result;
+            return BaseFactory.Invoke<StaffEntity>(cond);
         }
 
         public StaffEntity GetUser(string type, string userCode, string hosCode)
@@ -90,9 +87,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("RoleId", roleId));
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
 
-            List<PermResxEntity> result = BaseFactory.Invoke<List<PermResxEntity>>(cond);
 
-            return result;
+            return BaseFactory.Invoke<List<PermResxEntity>>(cond);
         }
 
         public DepartmentEntity GetDept(string type, string userCode, string hosCode, bool isErp)
@@ -107,9 +103,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
             cond.Parameters.Add(new Parameter("isErp",isErp));
 
-            DepartmentEntity result = BaseFactory.Invoke<DepartmentEntity>(cond);
 
-            return result;
+            return BaseFactory.Invoke<DepartmentEntity>(cond);
         }
 
         public DepartmentEntity GetDept(string type, string userCode, string hosCode)
@@ -140,9 +135,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("Type",type));
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
 
-            DataTable result = BaseFactory.Invoke<DataTable>(cond);
 
-            return result;
+            return BaseFactory.Invoke<DataTable>(cond);
         }
 
         public System.Data.DataTable GetAllStaffs(string type,string hosCode)
@@ -173,9 +167,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("Type", type));
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
 
-            DataTable result = BaseFactory.Invoke<DataTable>(cond);
 
-            return result;
+            return BaseFactory.Invoke<DataTable>(cond);
         }
 
         public System.Data.DataTable GetStfRoles(string type, string stfId, string hosCode)
@@ -189,9 +182,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("StfId", stfId));
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
 
-            DataTable result = BaseFactory.Invoke<DataTable>(cond);
 
-            return result;
+            return BaseFactory.Invoke<DataTable>(cond);
         }
 
         public System.Data.DataTable GetStfDepts(string type, string stfId, string hosCode)
@@ -205,9 +197,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("StfId", stfId));
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
 
-            DataTable result = BaseFactory.Invoke<DataTable>(cond);
 
-            return result;
+            return BaseFactory.Invoke<DataTable>(cond);
         }
 
         public System.Data.DataTable GetRolePerms(string type, string roleId, string hosCode)
@@ -221,9 +212,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("RoleId", roleId));
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
 
-            DataTable result = BaseFactory.Invoke<DataTable>(cond);
 
-            return result;
+            return BaseFactory.Invoke<DataTable>(cond);
         }
 
         public System.Data.DataTable GetStaffPerms(string type, string staffId, string hosCode)
@@ -237,9 +227,8 @@ namespace WebView
             cond.Parameters.Add(new Parameter("StaffId", staffId));
             cond.Parameters.Add(new Parameter("HosCode", hosCode));
 
-            DataTable result = BaseFactory.Invoke<DataTable>(cond);
 
-            return result;
+            return BaseFactory.Invoke<DataTable>(cond);
         }
     }
 }

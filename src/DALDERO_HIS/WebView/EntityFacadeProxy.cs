@@ -23,10 +23,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "AddHspDeptEntity";
 
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspDepartmentEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspDepartmentEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -41,10 +38,7 @@ namespace WebView
             cond.Guid = AssemblyGuid;
             cond.TypeName = FacadeName;
             cond.MethodName = "AddHspRoleEntity";
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspRoleEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspRoleEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -59,10 +53,7 @@ namespace WebView
             cond.Guid = AssemblyGuid;
             cond.TypeName = FacadeName;
             cond.MethodName = "AddHspStaffEntity";
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspStaffEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspStaffEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -77,10 +68,7 @@ namespace WebView
             cond.Guid = AssemblyGuid;
             cond.TypeName = FacadeName;
             cond.MethodName = "AddHspPermEntity";
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspPermResxEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspPermResxEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -96,10 +84,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "AddRolePerm";
             
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", rolePermEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", rolePermEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -115,10 +100,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "UpdateHspDept";
 
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspDepartmentEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspDepartmentEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -133,10 +115,7 @@ namespace WebView
             cond.Guid = AssemblyGuid;
             cond.TypeName = FacadeName;
             cond.MethodName = "UpdateHspRole";
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspRoleEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspRoleEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -151,10 +130,7 @@ namespace WebView
             cond.Guid = AssemblyGuid;
             cond.TypeName = FacadeName;
             cond.MethodName = "UpdateHspStaff";
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspStaffEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspStaffEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -169,10 +145,7 @@ namespace WebView
             cond.Guid = AssemblyGuid;
             cond.TypeName = FacadeName;
             cond.MethodName = "UpdateHspPerm";
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspPermResxEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspPermResxEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -188,10 +161,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "UpdateStfDept";
 
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", stfDeptEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", stfDeptEntity));
             BaseFactory.Invoke(cond);
         }
 
@@ -205,10 +175,7 @@ namespace WebView
             cond.Guid = AssemblyGuid;
             cond.TypeName = FacadeName;
             cond.MethodName = "UpdateRolePerm";
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", rolePermEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", rolePermEntity));
 
 
             BaseFactory.Invoke(cond);
@@ -225,10 +192,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "DelHspDept";
 
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspDepartmentEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspDepartmentEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -244,10 +208,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "DelHspRole";
 
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspRoleEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspRoleEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -263,10 +224,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "DelHspStaff";
 
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", hspStaffEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", hspStaffEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -292,10 +250,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "DelStfDept";
 
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", stfDeptEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", stfDeptEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -333,10 +288,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "DelStfRole";
 
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", stfRoleEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", stfRoleEntity));
 
             BaseFactory.Invoke(cond);
         }
@@ -352,10 +304,7 @@ namespace WebView
             cond.TypeName = FacadeName;
             cond.MethodName = "DelRolePerm";
 
-            {
-                Prisavia.Common.Surface.Parameter p1 = new Parameter("Entity", rolePermEntity);
-                cond.Parameters.Add(p1);
-            }
+            cond.Parameters.Add(new Parameter("Entity", rolePermEntity));
 
             BaseFactory.Invoke(cond);
         }
