@@ -105,7 +105,11 @@ namespace WebView.Tests
             var client = LoginTests.Admin();
             var values = new Dictionary<string, string> { { "txtTitle", "报表" }, { "txtSrc", "Report.aspx" }, { "txtWidth", "900" },
                 { "full", "isFullScreen" }, { "tab", "isTab" }, { "txtSortNo", "3" } };
-            Assert.Contains("alert('保存成功！')", client.Post(client.Get("login/MenuSetup.aspx"), values, "ButtonA1").Html);
+            var setup = client.Get("login/MenuSetup.aspx");
+            Assert.Contains("alert(\"宽、高和顺序号必须是整数！\");", client.Post(setup, new Dictionary<string, string>(values) { ["txtWidth"] = "" }, "ButtonA1").Html);
+            Assert.Contains("alert(\"请选择上级菜单！\");", client.Post(setup, new Dictionary<string, string>(values) { ["sub"] = "isSubMenu" }, "ButtonA1").Html);
+            Assert.Equal(0L, Database.Scalar("select count(*) from \"PermResx\" where \"Name\" = '报表'"));
+            Assert.Contains("alert('保存成功！')", client.Post(setup, values, "ButtonA1").Html);
             string tabId = (string)Database.Scalar("select \"Id\" from \"PermResx\" where \"Name\" = '报表'");
             Assert.Equal(-900, Database.Scalar("select \"Width\" from \"PermResx\" where \"Id\" = @p0", tabId));
             Assert.Equal("是", Database.Scalar("select \"IsTabControl\" from \"PermResx\" where \"Id\" = @p0", tabId));

@@ -76,6 +76,18 @@ namespace WebView
                 }
             
             }
+            int number;
+            if (!int.TryParse(txtWidth.Text.Trim(), out number) || !int.TryParse(txtHeight.Text.Trim(), out number)
+                || (txtSortNo.Text.Trim() != "" && !int.TryParse(txtSortNo.Text.Trim(), out number)))
+            {
+                PageHelp.ShowMessage(this, PageHelp.MessageControlType.None, "宽、高和顺序号必须是整数！");
+                return;
+            }
+            if (isSubMenu.Checked && ddlParentTitle.SelectedValue == "")
+            {
+                PageHelp.ShowMessage(this, PageHelp.MessageControlType.None, "请选择上级菜单！");
+                return;
+            }
             int width = 0;
             HspPermResxEntity menu = new HspPermResxEntity();
             if (GetRequestQueryString("id") != null)
