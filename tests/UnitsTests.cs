@@ -85,7 +85,9 @@ namespace WebView.Tests
         {
             var client = new WebClient();
             LoginTests.LogIn(client);
-            var values = new Dictionary<string, string> { { "txbCode", "HIS" }, { "txbName", "医院信息系统" }, { "txbPort", "8081" } };
+            var values = new Dictionary<string, string> { { "txbCode", "HIS" }, { "txbName", "医院信息系统" }, { "txbPort", "80八一" } };
+            Assert.Contains("alert(\"端口必须是整数！\");", client.Post(client.Get("subsys/SubsysEdit.aspx"), values, "btnSave").Html);
+            values["txbPort"] = "8081";
             Assert.Contains("alert('保存成功！')", client.Post(client.Get("subsys/SubsysEdit.aspx"), values, "btnSave").Html);
             Assert.Equal(8081, Database.Scalar("select \"Port\" from \"Subsystem\" where \"SubsysCode\" = 'HIS'"));
             Assert.Contains("alert(\"该子系统代码已使用！\");", client.Post(client.Get("subsys/SubsysEdit.aspx"), values, "btnSave").Html);

@@ -60,6 +60,12 @@ namespace WebView.subsys
 			if (GetRequestQueryString("Id") != null)
 				id = GetRequestQueryString("Id");
 
+			int port = 0;
+			if (this.txbPort.Text.Trim() != "" && !int.TryParse(this.txbPort.Text.Trim(), out port))
+			{
+				PageHelp.ShowMessage(this, PageHelp.MessageControlType.Alert, "端口必须是整数！");
+				return;
+			}
 			if (GeneralFacadeProxy.IsUnique(id, this.txbCode.Text.Trim()))
 			{
 				SubsystemEntity system = new SubsystemEntity();
@@ -70,7 +76,7 @@ namespace WebView.subsys
 				system.SubsysCode = this.txbCode.Text.Trim();
 				system.SubsysName = this.txbName.Text.Trim();
 				if (this.txbPort.Text.Trim() != "")
-					system.Port = int.Parse(this.txbPort.Text.Trim());
+					system.Port = port;
 				system.IsInstallDomain = int.Parse(this.ddlInstall.SelectedValue);
 				system.State = 1;
 				system.State = int.Parse(this.ddlState.SelectedValue);
