@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Prisavia.Common.UI;
+using Prisavia.Ormapping;
 using Prisavia.His.Utilities;
 using Prisavia.Utilities;
 using Xunit;
@@ -76,7 +77,9 @@ namespace WebView.Tests
             var page = client.Get("Staff.aspx");
             page = client.Post(page, new Dictionary<string, string> { { "txbName", "张三" } }, eventTarget: "txbName");
             Assert.Equal("ZS", page.Fields()["txbPYCode"]);
-            var values = new Dictionary<string, string> { { "txbCode", "zs" }, { "txbPsw", "abc" }, { "ccalInDate", "2026-01-05" } };
+            var values = new Dictionary<string, string> { { "txbCode", "zs" }, { "txbPsw", "abc" }, { "ccalInDate", "2026-01-05" }, { "txbOrderNum", "第一" } };
+            Assert.Contains("alert('顺序号必须是整数！');", client.Post(page, values, "button").Html);
+            values["txbOrderNum"] = "";
             Assert.Contains("alert('保存成功！')", client.Post(page, values, "button").Html);
             Assert.Equal(CommonFunction.ShaText("abc"), Database.Scalar("select \"Psw\" from \"Staff\" where \"Code\" = 'zs'"));
             Assert.Contains("该用户代码已使用，请重新输入！", client.Post(page, values, "button").Html);
@@ -93,7 +96,11 @@ namespace WebView.Tests
             string saved = uploaded.Fields()["txbPicPath"];
             Assert.EndsWith(".png", saved);
             Assert.Contains("上传后文件名为：" + saved, uploaded.Text("lblPicPath"));
-            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Database.Root, "src", "WebView", "UpDataFile", saved)));
+            string folder = System.IO.Path.Combine(Database.Root, "src", "WebView", "UpDataFile");
+            // a second picture in the same second gets a name of its own and leaves the first
+            var second = client.PostFile(edit, "Pic$File0", "side.png", Encoding.ASCII.GetBytes("side"), "btnUpFile").Fields()["txbPicPath"];
+            Assert.NotEqual(saved, second);
+            Assert.Equal("png", System.IO.File.ReadAllText(System.IO.Path.Combine(folder, saved)));
             var notPicture = client.PostFile(edit, "Pic$File0", "notes.txt", Encoding.ASCII.GetBytes("txt"), "btnUpFile");
             Assert.Contains("alert('只能上传图片文件（jpg、jpeg、gif、png、bmp）！');", notPicture.Html);
             Assert.Equal("", notPicture.Fields()["txbPicPath"]);
@@ -153,6 +160,12 @@ namespace WebView.Tests
             Assert.Contains("alert('添加成功！');", client.Post(page, button: "button").Html);
             Assert.Equal(1L, Database.Scalar("select count(*) from \"StaffDept\" where \"DeptId\" = '1' and \"StaffId\" = 's5'"));
             Assert.Equal(1L, Database.Scalar("select count(*) from \"StaffDept\" where \"DeptId\" = '1' and \"StaffId\" = '1'"));
+
+            // the setting it looks up: a condition on null finds the rows that hold no value
+            Database.Execute("insert into \"SysConfig\" (\"Id\", \"ParameterCode\") values ('c9', 'NoValue')");
+            string none = null;
+            Assert.Equal("c9", new SysConfigEntity().GetEntities(c => c.ParameterValue == none).Single().Id);
+            Database.Execute("delete from \"SysConfig\" where \"Id\" = 'c9'");
         }
 
         [Fact]

@@ -131,7 +131,10 @@ namespace Prisavia.Ormapping
                 throw new NotSupportedException("Cannot translate " + e);
             string column = Column(binary.Left, type) ?? Column(binary.Right, type);
             Expression other = Column(binary.Left, type) != null ? binary.Right : binary.Left;
-            args.Add(Expression.Lambda(other).Compile().DynamicInvoke());
+            object value = Expression.Lambda(other).Compile().DynamicInvoke();
+            if (value == null)
+                return column + " is null";
+            args.Add(value);
             return column + " = @p" + (args.Count - 1);
         }
 

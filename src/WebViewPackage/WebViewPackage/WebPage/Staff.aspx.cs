@@ -100,6 +100,14 @@ namespace WebView
                 }
                 return;
             }
+            int orderNum;
+            if (txbOrderNum.Text.Trim() != "" && !int.TryParse(txbOrderNum.Text.Trim(), out orderNum))
+            {
+                PageHelp.ResponseScript(this, PageHelp.MessageControlType.Custom, (GetRequestQueryString("id") != null
+                    ? "document.getElementById('Sex').colSpan='4';document.getElementById('ResetPsw').style.display='block';"
+                    : "document.getElementById('Psw').style.display='block';document.getElementById('txtPsw').style.display='block';") + "alert('顺序号必须是整数！');");
+                return;
+            }
             #endregion
             HspStaffEntity staffEntity = new HspStaffEntity();
             //将参数的Id值赋给实体类的Id值
@@ -184,7 +192,7 @@ namespace WebView
                         return;
                     }
                     string fileName = hf.FileName.Substring(hf.FileName.LastIndexOf('\\') + 1);//获取文件名
-                    string savedFileName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + "." + filesuffix;//获取文件名
+                    string savedFileName = DateTime.Now.ToString("yyyyMMddHHmmss") + Guid.NewGuid().ToString("N") + "." + filesuffix;//获取文件名
                     string sSavePath = System.IO.Path.Combine(uploadFolder, savedFileName);
                     hf.SaveAs(sSavePath);
 
