@@ -41,6 +41,9 @@ namespace WebView
         #region 发送按钮事件
         protected void btnSend_Click(object sender, EventArgs e)
         {
+            SmtpClient smtpclient = null;
+            MailMessage mailMessage = null;
+            bool sent = false;
             try
             {
                 string email = "";
@@ -48,7 +51,7 @@ namespace WebView
                 {
                     email = txtSendEmail.Text.Trim().Split('@')[0];
                 }
-                SmtpClient smtpclient = new SmtpClient();     // 创建 SmtpClient 对象
+                smtpclient = new SmtpClient();     // 创建 SmtpClient 对象
                 smtpclient.DeliveryMethod = SmtpDeliveryMethod.Network;
                 smtpclient.Host = ddlServerUrl.SelectedItem.Text.Trim();  // 指定 smtp 服务器
                 if (!string.IsNullOrEmpty(txtPort.Text.Trim()))
@@ -57,7 +60,7 @@ namespace WebView
                 if (ddlServerUrl.SelectedItem.Text.Trim().Equals("smtp.gmail.com"))
                     smtpclient.EnableSsl = true;
 
-                MailMessage mailMessage = new MailMessage();   //创建一个邮件对象
+                mailMessage = new MailMessage();   //创建一个邮件对象
                 mailMessage.IsBodyHtml = true;
                 mailMessage.Priority = MailPriority.High;
                 MailAddress mailFrom = null;
@@ -90,6 +93,7 @@ namespace WebView
                 mailMessage.Body = txtContent.Text.Trim();
                 mailMessage.BodyEncoding = System.Text.Encoding.UTF8;          
                 smtpclient.Send(mailMessage);        //发送邮件
+                sent = true;
 
                 PageHelp.ShowMessage(this, PageHelp.MessageControlType.Alert, "邮件发送成功！");
 
@@ -121,9 +125,14 @@ namespace WebView
                 this.txtContent.Text = "";
                 this.txtSendName.Text = "";
             }
-            catch (Exception)         //发送邮件失败
+            catch (Exception) when (!sent)         //发送邮件失败
             {
                 PageHelp.ShowMessage(this, PageHelp.MessageControlType.Alert, "邮件发送失败！请查看当前SMTP服务器是否选择正确或发件人邮箱密码是否输入正确");
+            }
+            finally
+            {
+                mailMessage?.Dispose();
+                smtpclient?.Dispose();
             }
         }
         #endregion
