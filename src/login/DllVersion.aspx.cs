@@ -51,7 +51,7 @@ namespace WebView.permission
                 {
                     string name = Path.GetFileName(filePath[i]);
                     FileVersionInfo ver = FileVersionInfo.GetVersionInfo(filePath[i]);
-                    string version = ver.FileVersion;
+                    string version = ver.FileVersion ?? "";
                     if (name.IndexOf("Prisavia") >= 0 || name.IndexOf("WebView") >= 0)
                     {
                         string[] strVersion = version.Split(new Char[] { '.' });
