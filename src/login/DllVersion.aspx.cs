@@ -65,7 +65,7 @@ namespace WebView.permission
                             name,  
                             version
                             );
-                        if (name.IndexOf("WebView") >= 0)
+                        if (name.IndexOf("WebView") >= 0 && version != "")
                         {
                             webVersion = version;
                         }
